@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+namespace cyberel
+{
+    public partial class PayChannelsForm : Form
+    {
+        public string[] payChannels;
+        public string smPriceLevelDesc;
+        List<string> levelList = new List<string>();
+        public string[] payChannelsCode;
+        public string[] payAmountsInfo;
+        public PayChannelsForm()
+        {
+            InitializeComponent();
+
+            Control.CheckForIllegalCrossThreadCalls = false;
+
+        }
+        private bool error(string result)
+        {
+            if(result.Length < 1)
+            {
+                MessageBox.Show("网络请求失败");
+                return true;
+            }
+            if (result.IndexOf("ERROR:") >= 0)
+            {
+                MessageBox.Show(result);
+                return true;
+            }
+            return false;
+
+        }
+        private void toPayButton_Click(object sender, EventArgs e)
+        {
+            if (payChannelComboBox.Text == "")
+            {
+                MessageBox.Show("请选择支付方式");
+                return;
+            }
+            if (payAmountComboBox.Text == "")
+            {
+                MessageBox.Show("请选择充值金额");
+                return;
+            }
+            
+            app.payLevel = levelList[payAmountComboBox.SelectedIndex];
+
+            String payCode = payChannelsCode[this.payChannelComboBox.SelectedIndex];
+            if(payCode.Equals("usdt"))
+            {                
+                app.openUrl(app.officialWebsite + "appweb/usdtPay.html?acct=" + app.acct + "&password=" +app.urlEncode(app.password)+ "&level=" + app.payLevel);
+                return;
+            }
+            if(payCode.Equals("vcard"))
+            {
+                Task.Run(()=> {
+                    this.toPayButton.Text = "查询支付信息...";
+                    this.toPayButton.Enabled = false;
+
+                    String backValue = app.getStringData("getVcardPayUrl", app.payLevel + "\n" + app.acct);
+
+                    this.toPayButton.Enabled = true;
+                    this.toPayButton.Text = "去支付";
+
+                    app.openUrl(backValue);
+
+                    return;
+                });
+                
+                return;
+            }
+            if (payCode.Equals("alipayScan"))
+            {
+                Task.Run(() => {
+                    this.toPayButton.Text = "查询支付信息...";
+                    this.toPayButton.Enabled = false;
+
+                    String backValue = app.getStringData("getAlipayQrCodeInfo", app.payLevel);
+
+                    this.toPayButton.Enabled = true;
+                    this.toPayButton.Text = "去支付";
+
+                    if (app.signInExpired(backValue))
+                    {
+                        app.signIn(app.acct, app.password);
+                        this.toPayButton_Click(sender, e);
+                        return;
+                    }
+
+                    if (error(backValue))
+                    {
+                        return;
+                    }
+                    
+                    app.openUrl(app.officialWebsite + "alipayScanPayPage.html?qrinfo=" + app.urlEncode(backValue));
+
+                    return;
+                });
+                return;
+            }
+            if (payCode.Equals("alipayWebsite"))
+            {
+                Task.Run(() => {
+                    this.toPayButton.Text = "查询支付信息...";
+                    this.toPayButton.Enabled = false;
+
+                    String backValue = app.getStringData("getAlipayWebsitePayPage", app.payLevel);
+
+                    this.toPayButton.Enabled = true;
+                    this.toPayButton.Text = "去支付";
+
+                    if (app.signInExpired(backValue))
+                    {
+                        app.signIn(app.acct, app.password);
+                        this.toPayButton_Click(sender, e);
+                        return;
+                    }
+
+                    String cgurl = app.urlEncode(backValue);
+                    cgurl = cgurl.Replace("+", "%20");
+                    cgurl = cgurl.Replace("%2b", "+");
+
+                    app.openUrl(app.officialWebsite + "alipayWebsitePayPage.html?form=" + app.urlEncode(cgurl));
+
+                    return;
+                });
+                return;
+            }
+            if (payCode.Equals("wxScan"))
+            {
+                Task.Run(() => {
+                    this.toPayButton.Text = "查询支付信息...";
+                    this.toPayButton.Enabled = false;
+
+                    String backValue = app.getStringData("getWxpQrCodeInfo", app.payLevel);
+
+                    this.toPayButton.Enabled = true;
+                    this.toPayButton.Text = "去支付";
+
+                    if (app.signInExpired(backValue))
+                    {
+                        app.signIn(app.acct, app.password);
+                        this.toPayButton_Click(sender, e);
+                        return;
+                    }
+
+                    if (error(backValue))
+                    {
+                        return;
+                    }
+
+                    app.openUrl(app.officialWebsite + "wxScanPayPage.html?qrinfo=" + app.urlEncode(backValue));
+
+                    return;
+                });
+                return;
+            }
+            if (payCode.Equals("other"))
+            {
+                Task.Run(() => {
+                    this.toPayButton.Text = "查询支付信息...";
+                    this.toPayButton.Enabled = false;
+
+                    this.toPayButton.Enabled = true;
+                    this.toPayButton.Text = "去支付";
+
+
+                    app.openUrl(app.officialWebsite + "fpay.html?acct=" + app.acct+ "&level="+ app.payLevel);
+
+                    return;
+                });
+                return;
+            }
+            MessageBox.Show("此版本暂不支持此方式支付，请点击“升级”按钮升级后再试。");
+            app.openUrl(app.officialWebsite);
+
+        }
+
+        private void onFormLoad(object sender, EventArgs e)
+        {
+            this.payChannelsCode = new String[payChannels.Length] ;
+            this.payAmountsInfo = new String[payChannels.Length];
+            for (int i = 0; i < payChannels.Length; i++)
+            {
+                String[] channelInfo = payChannels[i].Split('\f');
+                String[] codeAndName = channelInfo[0].Split('\t');
+                this.payChannelsCode[i] = codeAndName[0];
+                this.payChannelComboBox.Items.Add(codeAndName[1]);
+                this.payAmountsInfo[i] = channelInfo[1];
+            }
+        }
+
+ 
+        private void onClosing(object sender, FormClosingEventArgs e)
+        {
+
+        }
+
+        private void onClosed(object sender, FormClosedEventArgs e)
+        {
+
+        }
+        private void onSelectPayChannelChange(object sender, EventArgs e)
+        {
+            this.levelList.Clear();
+          
+            String payAmounts = payAmountsInfo[this.payChannelComboBox.SelectedIndex];
+            String[] as1 = payAmounts.Split('\r');
+            this.payAmountComboBox.Items.Clear();
+            this.payAmountComboBox.Text = "";
+            for (int i = 0; i < as1.Length; i++)
+            {
+                String[] sl = as1[i].Split('\t');
+                this.payAmountComboBox.Items.Add(sl[0] + sl[6]);
+                this.levelList.Add(sl[3]);
+            }
+
+             
+        }
+
+        private void onFormShown(object sender, EventArgs e)
+        {
+           
+            this.amountPriceTextBox.Text = smPriceLevelDesc;
+        }
+
+    }
+}

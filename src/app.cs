@@ -1,0 +1,293 @@
+using Microsoft.Win32;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading.Tasks;
+using System.Web;
+using System.Windows.Forms;
+
+namespace cyberel
+{
+    class app
+    {
+        public static MainForm mainForm;
+        public static string loadedDomainInfo;
+        public static int channel;
+
+        public static string lastAvaVer;
+        public static string leftAmount;
+        public static string inviteCode;
+        public static string lastVer;
+        public static string reward;
+        public static string acct;
+        public static string password;
+        public static string officialWebsite;
+        public static string payLevel;
+
+        public static bool neetSetEmail;
+        public static string projId;
+        public static string projName;
+        public static string projPrice;
+        public static string smPrice;
+        public static bool complaining;
+        public static bool charged;
+
+        public static bool neetSetContactPhone;
+        public static string setPhoneNo;
+        public static string useSendPhoneNo;
+        public static string deviceId = "ERRORGENDEVICEID";
+        public static string deviceType = "win";
+
+        private  static string kkkbase = "myjiemakey";
+        private static string myjiemakeyInitInfosWebsite = "myjiemakeyInitInfosWebsite";
+        private static string myjiemakeydeviceId = "myjiemakeydeviceId";
+        private static string myjiemakeyacct = "myjiemakeyacct";
+        private static string myjiemakeypassword = "myjiemakeypassword";
+        private static string myjiemakeyInitInfos = "myjiemakeyInitInfos";
+        private static string iniFileName = "\\d1jiema.ini";
+        public static int inviteCntPay;
+        public static string contact;
+
+        [DllImport("kernel32")]
+        private static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
+
+        [DllImport("kernel32")]
+        private static extern long GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
+
+        public static Boolean isEmpty(String v)
+        {
+            return v == null || v == "";
+        }
+
+        public static void openUrl(string url)
+        {
+            System.Diagnostics.Process.Start(url);
+        }
+
+        public static bool isNotEmpty(String v)
+        {
+            return !isEmpty(v);
+        }
+
+        public static string urlEncode(string s)
+        {
+            return HttpUtility.UrlEncode(s);
+        }
+
+        public static void setLocalString(String key, String value)
+        {
+            try {
+                RegistryKey reg = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(kkkbase);
+                reg.SetValue(key, value);
+                reg.Close();
+            }catch(Exception e)
+            {
+
+            }
+
+            if(getLocalString(key) != value)
+            {
+                setLocalString1(key, value);
+            }
+        }
+
+        public static void setLocalString1(String key, String value)
+        {
+            try
+            {
+                String filePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + iniFileName;
+                WritePrivateProfileString(kkkbase, key, value, filePath);
+            }
+            catch (Exception e)
+            {
+
+            }
+        }
+
+        public static string getLocalString1(String key)
+        {
+            try
+            {
+                String filePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + iniFileName;
+                StringBuilder sb = new System.Text.StringBuilder(1024);
+                GetPrivateProfileString(kkkbase, key, "", sb, 1024, filePath);
+                return sb.ToString();
+            }
+            catch (Exception e)
+            {
+
+            }
+            return "";
+        }
+
+        public static String getLocalString(String key)
+        {
+            String v = "";
+            try
+            {
+                RegistryKey reg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(kkkbase, true);
+                if (reg != null && reg.GetValue(key) != null)
+                {
+                    v = reg.GetValue(key).ToString();
+                    reg.Close();
+                }
+            }
+            catch (Exception e)
+            {
+
+            }
+
+            if (isEmpty(v))
+            {
+                v = getLocalString1(key);
+            }
+            return v;
+        }
+
+        public static void saveDeviceId(String id)
+        {
+            setLocalString(myjiemakeydeviceId, id);
+        }
+
+        public static String getStringData(string code, string p)
+        {
+            return HttpExecutor.doZcHttpPost(code, p);
+        }
+
+        public static string getDeviceId()
+        {
+            return getLocalString(myjiemakeydeviceId);
+        }
+
+        public static void saveAcct(String acct)
+        {
+            setLocalString(myjiemakeyacct, acct);
+        }
+
+        public static void savePassword(String password)
+        {
+            setLocalString(myjiemakeypassword, password);
+        }
+
+        public static string getAcct()
+        {
+            return getLocalString(myjiemakeyacct);
+
+        }
+        public static string getPassword()
+        {
+            return getLocalString(myjiemakeypassword);
+        }
+
+        private static string getLocalInitInfos()
+        {
+            return getLocalString(myjiemakeyInitInfos);
+        }
+
+        private static void setLocalInitInfos(String v)
+        {
+            setLocalString(myjiemakeyInitInfos, v);
+        }
+
+        public static bool signInExpired(String signInResult)
+        {
+            return signInResult.Contains("ERROR:+");
+        }
+
+        private static List<string> ipList = new List<string>();
+
+        public static List<string> getIpList()
+        {
+            ipList.Clear();
+            ipList.Add("main.codeservice.example");
+            try
+            {
+                String v = loadedDomainInfo;
+                if (v == null || v == "")
+                {
+                    v = getLocalInitInfos();
+                }
+                if(v != null && v != "")
+                {
+                    String[] items = v.Split('#');
+                    for(int i = 0; i < items.Length; i++)
+                    {
+                        ipList.Add(items[i]);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+            }
+            return ipList;
+        }
+
+        private static int sleepTime = 1000;
+        public static void initInfos()
+        {
+            Task.Run(() => {
+                String r = "";
+                while (true)
+                {
+                    r = HttpExecutor.HttpGet("http://config-a.example/d1appdomain");
+                    if (r != null && r != "")
+                        break;
+                    r = HttpExecutor.HttpGet("https://config-b.example/d1appdomain");
+                    if (r != null && r != "")
+                        break;
+                    loadedDomainInfo = app.getLocalInitInfos();
+                    System.Threading.Thread.Sleep(sleepTime);
+                    sleepTime += 200;
+                    if (sleepTime > 5000)
+                        sleepTime = 5000;
+                }
+                loadedDomainInfo = r;
+                app.setLocalInitInfos(loadedDomainInfo);
+            });
+        }
+
+        public static string signIn(String acct, String password)
+        { 
+            return getStringData("signIn", 
+                acct.ToLower()
+                 + "\n" + password + "\n" + app.deviceType  + "\n" + app.deviceId + "-d1jiema" + "\n381");
+        }
+
+        public static void refreshAcctData(string[] acctInfos)
+        {
+            if (acctInfos.Length < 2)
+            {
+                return;
+            }
+
+            leftAmount = acctInfos[0];
+            reward = acctInfos[1];
+            officialWebsite = acctInfos[2];
+            inviteCode = acctInfos[3];
+            lastVer = acctInfos[4].Split('\t')[0];
+            lastAvaVer = acctInfos[5].Split('\t')[0];
+            smPrice = acctInfos[8];
+            complaining = acctInfos[9] == "Y";
+            neetSetContactPhone = acctInfos[10] == "Y";
+            charged = acctInfos[11] == "Y";
+            neetSetEmail = acctInfos[12] == "Y";
+            contact = acctInfos[16];
+            inviteCntPay = int.Parse(acctInfos[17]);
+        }
+
+        public static void refreshFromServer()
+        {
+            String result = signIn(acct, password);
+
+            String[] parts = result.Split('\n');
+
+            refreshAcctData(parts);
+
+            mainForm.refreshUI();
+
+            return;
+        }
+    }
+}
