@@ -59,7 +59,7 @@ namespace cyberel
         {
             if (lastAvailableIp==null || lastAvailableIp=="")
             {
-                ipList = app.getIpList();
+                ipList = ClientState.getIpList();
                 if (ipList.Count == 0)
                 {
                     ip = "app.service.example";
@@ -126,7 +126,7 @@ namespace cyberel
                     return doZcHttpPostSub(trsCode, p);
                 }
             }
-            return "";
+            return null;
         }
 
     }

@@ -21,7 +21,7 @@ namespace cyberel
         }
         private bool error(string result)
         {
-            if(result.Length < 1)
+            if(ClientState.isEmpty(result))
             {
                 MessageBox.Show("网络请求失败");
                 return true;
@@ -47,12 +47,12 @@ namespace cyberel
                 return;
             }
             
-            app.payLevel = levelList[payAmountComboBox.SelectedIndex];
+            ClientState.payLevel = levelList[payAmountComboBox.SelectedIndex];
 
             String payCode = payChannelsCode[this.payChannelComboBox.SelectedIndex];
             if(payCode.Equals("usdt"))
             {                
-                app.openUrl(app.officialWebsite + "appweb/usdtPay.html?acct=" + app.acct + "&password=" +app.urlEncode(app.password)+ "&level=" + app.payLevel);
+                ClientState.openUrl(ClientState.officialWebsite + "appweb/usdtPay.html?acct=" + ClientState.acct + "&password=" +ClientState.urlEncode(ClientState.password)+ "&level=" + ClientState.payLevel);
                 return;
             }
             if(payCode.Equals("vcard"))
@@ -61,12 +61,12 @@ namespace cyberel
                     this.toPayButton.Text = "查询支付信息...";
                     this.toPayButton.Enabled = false;
 
-                    String backValue = app.getStringData("getVcardPayUrl", app.payLevel + "\n" + app.acct);
+                    String backValue = ClientState.getStringData("getVcardPayUrl", ClientState.payLevel + "\n" + ClientState.acct);
 
                     this.toPayButton.Enabled = true;
                     this.toPayButton.Text = "去支付";
 
-                    app.openUrl(backValue);
+                    ClientState.openUrl(backValue);
 
                     return;
                 });
@@ -79,14 +79,14 @@ namespace cyberel
                     this.toPayButton.Text = "查询支付信息...";
                     this.toPayButton.Enabled = false;
 
-                    String backValue = app.getStringData("getAlipayQrCodeInfo", app.payLevel);
+                    String backValue = ClientState.getStringData("getAlipayQrCodeInfo", ClientState.payLevel);
 
                     this.toPayButton.Enabled = true;
                     this.toPayButton.Text = "去支付";
 
-                    if (app.signInExpired(backValue))
+                    if (ClientState.signInExpired(backValue))
                     {
-                        app.signIn(app.acct, app.password);
+                        ClientState.signIn(ClientState.acct, ClientState.password);
                         this.toPayButton_Click(sender, e);
                         return;
                     }
@@ -96,7 +96,7 @@ namespace cyberel
                         return;
                     }
                     
-                    app.openUrl(app.officialWebsite + "alipayScanPayPage.html?qrinfo=" + app.urlEncode(backValue));
+                    ClientState.openUrl(ClientState.officialWebsite + "alipayScanPayPage.html?qrinfo=" + ClientState.urlEncode(backValue));
 
                     return;
                 });
@@ -108,23 +108,23 @@ namespace cyberel
                     this.toPayButton.Text = "查询支付信息...";
                     this.toPayButton.Enabled = false;
 
-                    String backValue = app.getStringData("getAlipayWebsitePayPage", app.payLevel);
+                    String backValue = ClientState.getStringData("getAlipayWebsitePayPage", ClientState.payLevel);
 
                     this.toPayButton.Enabled = true;
                     this.toPayButton.Text = "去支付";
 
-                    if (app.signInExpired(backValue))
+                    if (ClientState.signInExpired(backValue))
                     {
-                        app.signIn(app.acct, app.password);
+                        ClientState.signIn(ClientState.acct, ClientState.password);
                         this.toPayButton_Click(sender, e);
                         return;
                     }
 
-                    String cgurl = app.urlEncode(backValue);
+                    String cgurl = ClientState.urlEncode(backValue);
                     cgurl = cgurl.Replace("+", "%20");
                     cgurl = cgurl.Replace("%2b", "+");
 
-                    app.openUrl(app.officialWebsite + "alipayWebsitePayPage.html?form=" + app.urlEncode(cgurl));
+                    ClientState.openUrl(ClientState.officialWebsite + "alipayWebsitePayPage.html?form=" + ClientState.urlEncode(cgurl));
 
                     return;
                 });
@@ -136,14 +136,14 @@ namespace cyberel
                     this.toPayButton.Text = "查询支付信息...";
                     this.toPayButton.Enabled = false;
 
-                    String backValue = app.getStringData("getWxpQrCodeInfo", app.payLevel);
+                    String backValue = ClientState.getStringData("getWxpQrCodeInfo", ClientState.payLevel);
 
                     this.toPayButton.Enabled = true;
                     this.toPayButton.Text = "去支付";
 
-                    if (app.signInExpired(backValue))
+                    if (ClientState.signInExpired(backValue))
                     {
-                        app.signIn(app.acct, app.password);
+                        ClientState.signIn(ClientState.acct, ClientState.password);
                         this.toPayButton_Click(sender, e);
                         return;
                     }
@@ -153,7 +153,7 @@ namespace cyberel
                         return;
                     }
 
-                    app.openUrl(app.officialWebsite + "wxScanPayPage.html?qrinfo=" + app.urlEncode(backValue));
+                    ClientState.openUrl(ClientState.officialWebsite + "wxScanPayPage.html?qrinfo=" + ClientState.urlEncode(backValue));
 
                     return;
                 });
@@ -169,14 +169,14 @@ namespace cyberel
                     this.toPayButton.Text = "去支付";
 
 
-                    app.openUrl(app.officialWebsite + "fpay.html?acct=" + app.acct+ "&level="+ app.payLevel);
+                    ClientState.openUrl(ClientState.officialWebsite + "fpay.html?acct=" + ClientState.acct+ "&level="+ ClientState.payLevel);
 
                     return;
                 });
                 return;
             }
             MessageBox.Show("此版本暂不支持此方式支付，请点击“升级”按钮升级后再试。");
-            app.openUrl(app.officialWebsite);
+            ClientState.openUrl(ClientState.officialWebsite);
 
         }
 

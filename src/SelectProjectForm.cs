@@ -57,12 +57,12 @@ namespace cyberel
             {
                 searchProjButton.Text = "查询中...";
                 searchProjButton.Enabled = false;
-                String result = app.getStringData("getProjs", projTextBox.Text + "\n" + app.acct);
+                String result = ClientState.getStringData("getProjs", projTextBox.Text + "\n" + ClientState.acct);
                 searchProjButton.Enabled = true;
                 searchProjButton.Text = "查询";
-                if (app.signInExpired(result))
+                if (ClientState.signInExpired(result))
                 {
-                    app.signIn(app.acct, app.password);
+                    ClientState.signIn(ClientState.acct, ClientState.password);
                     lastGetSmTime = 0;
                     onSearchClick(sender, e);
                     return;
@@ -115,9 +115,9 @@ namespace cyberel
                 MessageBox.Show("请选择项目");
                 return;
             }
-            app.projId = projIds[projsComboBox.SelectedIndex];
-            app.projName = projTextBox.Text;
-            app.projPrice = projPrices[projsComboBox.SelectedIndex];
+            ClientState.projId = projIds[projsComboBox.SelectedIndex];
+            ClientState.projName = projTextBox.Text;
+            ClientState.projPrice = projPrices[projsComboBox.SelectedIndex];
             this.Close();
         }
 
@@ -128,7 +128,7 @@ namespace cyberel
 
         private Boolean error(String result)
         {
-            if (result.Length < 1)
+            if (ClientState.isEmpty(result))
             {
                 MessageBox.Show("网络请求失败");
                 return true;
@@ -143,7 +143,7 @@ namespace cyberel
 
         private void applyNewProj(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            app.openUrl(app.officialWebsite + "projApply.html?acct=" + app.urlEncode(app.acct));
+            ClientState.openUrl(ClientState.officialWebsite + "projApply.html?acct=" + ClientState.urlEncode(ClientState.acct));
         }
 
         private void projNameLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -6,11 +6,12 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading.Tasks;
 using System.Web;
+using System.Web.Script.Serialization;
 using System.Windows.Forms;
 
 namespace cyberel
 {
-    class app
+    class ClientState
     {
         public static MainForm mainForm;
         public static string loadedDomainInfo;
@@ -39,6 +40,8 @@ namespace cyberel
         public static string useSendPhoneNo;
         public static string deviceId = "ERRORGENDEVICEID";
         public static string deviceType = "win";
+        public static string ver = "381";
+        public static string loginCaptcha;
 
         private  static string kkkbase = "myjiemakey";
         private static string myjiemakeyInitInfosWebsite = "myjiemakeyInitInfosWebsite";
@@ -63,7 +66,14 @@ namespace cyberel
 
         public static void openUrl(string url)
         {
-            System.Diagnostics.Process.Start(url);
+            try
+            {
+                System.Diagnostics.Process.Start(url);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                System.Diagnostics.Process.Start("xdg-open", "\"" + url + "\"");
+            }
         }
 
         public static bool isNotEmpty(String v)
@@ -193,7 +203,30 @@ namespace cyberel
 
         public static bool signInExpired(String signInResult)
         {
-            return signInResult.Contains("ERROR:+");
+            return signInResult != null && signInResult.Contains("ERROR:+");
+        }
+
+        public static bool error(String result)
+        {
+            return result.Contains("ERROR:") && !signInExpired(result);
+        }
+
+        public static List<string> getJsonData(string url)
+        {
+            try
+            {
+                return new JavaScriptSerializer().Deserialize<List<string>>(HttpExecutor.HttpGet(url));
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        public static void setBakDomain(List<string> data)
+        {
+            loadedDomainInfo = String.Join("#", data);
+            setLocalInitInfos(loadedDomainInfo);
         }
 
         private static List<string> ipList = new List<string>();
@@ -237,22 +270,27 @@ namespace cyberel
                     r = HttpExecutor.HttpGet("https://config-b.example/d1appdomain");
                     if (r != null && r != "")
                         break;
-                    loadedDomainInfo = app.getLocalInitInfos();
+                    loadedDomainInfo = ClientState.getLocalInitInfos();
                     System.Threading.Thread.Sleep(sleepTime);
                     sleepTime += 200;
                     if (sleepTime > 5000)
                         sleepTime = 5000;
                 }
                 loadedDomainInfo = r;
-                app.setLocalInitInfos(loadedDomainInfo);
+                ClientState.setLocalInitInfos(loadedDomainInfo);
             });
         }
 
         public static string signIn(String acct, String password)
+        {
+            return signIn(acct, password, loginCaptcha);
+        }
+
+        public static string signIn(String acct, String password, String captcha)
         { 
             return getStringData("signIn", 
                 acct.ToLower()
-                 + "\n" + password + "\n" + app.deviceType  + "\n" + app.deviceId + "-d1jiema" + "\n381");
+                 + "\n" + password + "\n" + ClientState.deviceType  + "\n" + ClientState.deviceId + "-d1jiema" + "\n" + ver + "\n" + captcha);
         }
 
         public static void refreshAcctData(string[] acctInfos)
@@ -280,6 +318,11 @@ namespace cyberel
         public static void refreshFromServer()
         {
             String result = signIn(acct, password);
+            if (isEmpty(result))
+            {
+                MessageBox.Show(BaseForm.netErrorMsg);
+                return;
+            }
 
             String[] parts = result.Split('\n');
 
