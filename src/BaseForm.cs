@@ -13,27 +13,29 @@ namespace cyberel
         {
             SendMessage(control.Handle, 0x1501, 0, text);
         }
+        public static string netErrorMsg = "网络请求失败";
+
         public static void openUrl(string url)
         {
-            System.Diagnostics.Process.Start(url);
+            ClientState.openUrl(url);
         }
 
 	    public Boolean errorOrNullMsg(String result)
         {
-            if (result.Length < 1)
+            if (ClientState.isEmpty(result))
             {
-                showMsg("网络请求失败");
+                showMessageBox(netErrorMsg);
                 return true;
             }
             if (result.IndexOf("ERROR:") >= 0)
             {
-                showMsg(result);
+                showMessageBox(result);
                 return true;
             }
             return false;
         }
 
-        public void showMsg(String msg)
+        public void showMessageBox(String msg)
         {
             MessageBox.Show(msg);
         }

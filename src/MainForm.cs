@@ -1015,7 +1015,7 @@ namespace cyberel
             {
                 if (ClientState.channel == 0)
                 {
-                    new SetProjectForm().ShowDialog();
+                    new SelectProjectForm().ShowDialog();
                 }
                 else
                 {

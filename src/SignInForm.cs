@@ -15,6 +15,7 @@ namespace cyberel
         {
             InitializeComponent();
             CheckForIllegalCrossThreadCalls = false;
+            ClientState.initInfos();
         }
 
         private void webSiteButton_Click(object sender, EventArgs e)
@@ -88,6 +89,7 @@ namespace cyberel
                 {
                     ClientState.openUrl(ClientState.officialWebsite);
                     Close();
+                    return;
                 }
             }
             Hide();
