@@ -26,13 +26,14 @@ namespace cyberel.Tests
             ClientState.saveAcct("bob");
             ClientState.savePassword("pw-bob");
             SignInForm form = Ui.open(() => new SignInForm());
-            Ui.waitFor(() => Ui.get<TextBox>(form, "phoneNoTextBox").Text == "bob", "saved account");
+            Ui.waitFor(() => Ui.get<PictureBox>(form, "loginCaptchaPictureBox").Image != null, "window shown");
+            Assert.Equal("bob", Ui.get<TextBox>(form, "phoneNoTextBox").Text);
             Assert.Equal("pw-bob", Ui.get<TextBox>(form, "passwordTextBox").Text);
             string id = ClientState.getDeviceId();
             Assert.Matches("^[0-9a-f]{32}$", id);
             Ui.close(form);
-            Ui.open(() => new SignInForm());
-            Ui.waitFor(() => Ui.stub.captchas.ContainsKey("bob"), "second window");
+            form = Ui.open(() => new SignInForm());
+            Ui.waitFor(() => Ui.get<PictureBox>(form, "loginCaptchaPictureBox").Image != null, "second window shown");
             Assert.Equal(id, ClientState.getDeviceId());
             Assert.Equal(id, ClientState.deviceId);
         }
@@ -116,7 +117,7 @@ namespace cyberel.Tests
             Assert.Contains("当前版本过低", Ui.message("版本"));
             Ui.url(Ui.stub.address);
             Assert.True(form.Visible);
-            Assert.Empty(Application.OpenForms.OfType<MainForm>());
+            Assert.Empty(Ui.forms().OfType<MainForm>());
 
             // a newer one out, declined: the main window opens
             Ui.stub.lastAvaVer = ClientState.ver;
@@ -134,7 +135,7 @@ namespace cyberel.Tests
             Ui.message("发现新版本");
             Ui.waitFor(() => form.IsDisposed || !form.Visible, "sign-in window closed");
             Ui.waitFor(() => Ui.urls().Length == 2, "the website opened again");
-            Assert.Empty(Application.OpenForms.OfType<MainForm>());
+            Assert.Empty(Ui.forms().OfType<MainForm>());
         }
 
         [Fact]

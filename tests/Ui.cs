@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using stubs;
@@ -32,7 +33,7 @@ namespace cyberel.Tests
     /// What the tests share: the server stand-in on a free port of 127.0.0.1 (reached through
     /// ClientState's domain list), the browser stand-in first on PATH, a small network of the
     /// fixed mirror hosts, and a watcher that closes every message box and keeps its text.
-    /// Each test starts from reset(); forms run on threads of their own, as the program's do.
+    /// Each test starts from reset(); the forms the tests open share one thread.
     /// </summary>
     public class Ui : IWebRequestCreate
     {
@@ -42,6 +43,7 @@ namespace cyberel.Tests
         private static List<string> messages = new List<string>();
         private static HashSet<Form> seen = new HashSet<Form>();
         private static HashSet<Form> abandoned = new HashSet<Form>();
+        private static Control windowThread;
         private static string urlLog = Path.GetTempFileName();
         private static int accountCount;
         private const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -66,10 +68,32 @@ namespace cyberel.Tests
                 WebRequest.RegisterPrefix("https://" + host + "/", new Ui());
             }
             new Thread(watchMessageBoxes) { IsBackground = true }.Start();
+            // one thread for the windows the tests open: Mono's X11 and GDI+ code fares badly with many
+            ManualResetEventSlim ready = new ManualResetEventSlim();
+            Control control = new Control();
+            Thread thread = new Thread(() =>
+            {
+                control.CreateControl();
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.Wait();
+            windowThread = control;
             // Mono's shared theme sometimes fails a paint when windows of several threads paint at once
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
             Application.ThreadException += (s, e) => Console.WriteLine("window thread: " + e.Exception.GetType().Name + " " + e.Exception.Message);
+            // and its shutdown can hang or abort on the window threads left: the run ends at once with its result
+            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+            {
+                Console.Out.Flush();
+                _exit(Environment.ExitCode);
+            };
         }
+
+        [DllImport("libc")]
+        private static extern void _exit(int code);
 
         /// <summary>Hosts in reachable reach the stand-in; the other mirrors refuse.</summary>
         public WebRequest Create(Uri uri)
@@ -93,6 +117,9 @@ namespace cyberel.Tests
                 stub.lastVer = stub.lastAvaVer = ClientState.ver;
             }
             pointAt(stub.address);
+            // requests made at once before a host has answered can take each other's turn (HttpExecutor's
+            // state is shared): one request first, as the sign-in has always been made before the others
+            ClientState.getStringData("getNotificationsZc", "");
         }
 
         /// <summary>Makes domains the program's domain list, as start.sh does, and forgets the last host that answered.</summary>
@@ -131,18 +158,16 @@ namespace cyberel.Tests
             return form;
         }
 
-        /// <summary>Shows a form modally on a thread of its own, as the program shows its windows, and returns it once visible.</summary>
+        /// <summary>Shows a form modally on the tests' window thread and returns it once visible.</summary>
         public static T open<T>(Func<T> make) where T : Form
         {
             T form = null;
-            Thread thread = new Thread(() =>
+            windowThread.BeginInvoke((MethodInvoker)(() =>
             {
                 form = make();
                 form.ShowDialog();
-            }) { IsBackground = true };
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            waitFor(() => form != null && form.Visible, typeof(T).Name + " shown");
+            }));
+            waitFor(() => form != null && form.Visible && form.IsHandleCreated, typeof(T).Name + " shown");
             lock (seen)
             {
                 seen.Add(form);
@@ -198,11 +223,36 @@ namespace cyberel.Tests
             }
         }
 
-        /// <summary>Clicks a button of the form, without waiting for what the click opens.</summary>
+        /// <summary>
+        /// Clicks a button of the form once it can be clicked (Mono disables every window while any
+        /// modal one is up), without waiting for what the click opens.
+        /// </summary>
         public static void click(Form form, string button)
         {
             Button b = get<Button>(form, button);
-            form.BeginInvoke((MethodInvoker)b.PerformClick);
+            bool clicked = false;
+            new Thread(() =>
+            {
+                try
+                {
+                    while (!clicked)
+                    {
+                        form.Invoke((MethodInvoker)(() =>
+                        {
+                            if (b.CanSelect && !clicked)
+                            {
+                                clicked = true;
+                                b.PerformClick();
+                            }
+                        }));
+                        Thread.Sleep(20);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            waitFor(() => clicked, button + " clicked");
         }
 
         /// <summary>Runs an event handler of the form, as its control would, without waiting for it.</summary>
@@ -275,7 +325,7 @@ namespace cyberel.Tests
                 + "; windows: " + string.Join(", ", forms().Select(f => f.GetType().Name)));
         }
 
-        private static Form[] forms()
+        public static Form[] forms()
         {
             try
             {
