@@ -281,7 +281,7 @@ namespace stubs
                     string delivered = deliver(p[1], p[2]);
                     return delivered.StartsWith("ERROR:") ? delivered : "发送成功";
                 case "vcardCharge":
-                    return "ERROR:卡密无效或已被使用";
+                    return "ERROR:卡密 " + p[0] + " 无效或已被使用";
             }
             return "ERROR:未知请求";
         }

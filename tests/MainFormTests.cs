@@ -290,7 +290,7 @@ namespace cyberel.Tests
             Ui.message("请填写卡密");
             Ui.type(vcard, "vcardTextBox", "KEY-0001");
             Ui.click(vcard, "chargeButton");
-            Assert.Equal("ERROR:卡密无效或已被使用", Ui.message("ERROR:"));
+            Assert.Equal("ERROR:卡密 KEY-0001 无效或已被使用", Ui.message("ERROR:"));
         }
 
         [Fact]

@@ -44,10 +44,11 @@ namespace cyberel.Tests
             ClientState.saveAcct("firstcopy");
             string exe = typeof(SignInForm).Assembly.Location;
             Process first = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false });
+            Process second = null;
             try
             {
                 Ui.waitFor(() => Ui.stub.captchas.ContainsKey("firstcopy"), "first copy's sign-in window");
-                Process second = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false });
+                second = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false });
                 // its message box takes the focus: Return closes it
                 Ui.waitFor(() =>
                 {
@@ -60,6 +61,10 @@ namespace cyberel.Tests
             finally
             {
                 first.Kill();
+                if (second != null && !second.HasExited)
+                {
+                    second.Kill();
+                }
             }
         }
 
@@ -130,12 +135,14 @@ namespace cyberel.Tests
 
             // accepted: the website opens and the window closes, with no main window
             form = signInWindow("erin2");
+            ClientState.mainForm = null;
             Ui.answer = DialogResult.Yes;
             Ui.click(form, "signInButton");
             Ui.message("发现新版本");
-            Ui.waitFor(() => form.IsDisposed || !form.Visible, "sign-in window closed");
             Ui.waitFor(() => Ui.urls().Length == 2, "the website opened again");
-            Assert.Empty(Ui.forms().OfType<MainForm>());
+            Ui.waitFor(() => !Ui.forms().Contains(form), "sign-in window closed");
+            Ui.sync();
+            Assert.Null(ClientState.mainForm);
         }
 
         [Fact]

@@ -175,6 +175,12 @@ namespace cyberel.Tests
             return form;
         }
 
+        /// <summary>Waits until the window thread has done what it had to do.</summary>
+        public static void sync()
+        {
+            windowThread.Invoke((MethodInvoker)(() => { }));
+        }
+
         /// <summary>Waits for a form of type T that the program opened and no test has found yet.</summary>
         public static T find<T>() where T : Form
         {
