@@ -1246,11 +1246,11 @@ namespace cyberel
             Task.Run(() =>
             {
                 string method = "getPayChannelsWin";
-                this.chargelinkLabel.Text = "加载中...";
+                this.Invoke(new MethodInvoker(() => this.chargelinkLabel.Text = "加载中..."));
                 this.chargeButton.Text = "加载信息...";
                 string s2 = ClientState.getStringData(method, ClientState.acct);
                 this.chargeButton.Text = "账户充值";
-                this.chargelinkLabel.Text = "充值";
+                this.Invoke(new MethodInvoker(() => this.chargelinkLabel.Text = "充值"));
                 if (s2 == null)
                 {
                     this.showMessageBox(netErrorMsg);
@@ -1267,11 +1267,11 @@ namespace cyberel
                 else
                 {
                     method = "getSmPriceLevelDesc";
-                    this.chargelinkLabel.Text = "加载中...";
+                    this.Invoke(new MethodInvoker(() => this.chargelinkLabel.Text = "加载中..."));
                     this.chargeButton.Text = "加载信息...";
                     string s3 = ClientState.getStringData(method, ClientState.acct);
                     this.chargeButton.Text = "账户充值";
-                    this.chargelinkLabel.Text = "充值";
+                    this.Invoke(new MethodInvoker(() => this.chargelinkLabel.Text = "充值"));
                     if (s3 == null)
                     {
                         return;
