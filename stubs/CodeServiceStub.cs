@@ -3,7 +3,8 @@
  * It answers the client's calls (GET /cyberel/svc/basereq/getc.php?p=...&trsCode=...) from
  * state kept in memory: accounts, sessions (a cookie set by signIn), captchas, projects, a pool
  * of phone numbers with their leases, blocks and received texts, notices and pay channels.
- * It also serves the domain lists (/d1appdomain, /d1.domain) with its own address.
+ * It answers on its port under any host name, and serves the domain lists (/d1appdomain,
+ * /d1.domain) with its own address.
  * The phone network is not rebuilt: GET /sms?to=...&text=... delivers a text to one of its
  * numbers, as does sendSm between its numbers. Billing is not rebuilt either: pay calls only
  * make unpaid orders, every card key is refused and no pay call adds to a balance.
@@ -110,7 +111,7 @@ namespace stubs
         {
             address = "127.0.0.1:" + port;
             this.startBalance = startBalance;
-            listener.Prefixes.Add("http://" + address + "/");
+            listener.Prefixes.Add("http://*:" + port + "/");
         }
 
         public static void Main(string[] args)
