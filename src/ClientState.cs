@@ -295,7 +295,7 @@ namespace cyberel
 
         public static void refreshAcctData(string[] acctInfos)
         {
-            if (acctInfos.Length < 2)
+            if (acctInfos.Length < 18)
             {
                 return;
             }

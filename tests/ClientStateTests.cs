@@ -23,6 +23,9 @@ namespace cyberel.Tests
             Assert.False(ClientState.neetSetEmail);
             Assert.Equal("qq 123", ClientState.contact);
             Assert.Equal(7, ClientState.inviteCntPay);
+            // an error of two lines is no account data
+            ClientState.refreshAcctData("ERROR:密码错误\n请重新登录".Split('\n'));
+            Assert.Equal("12.50", ClientState.leftAmount);
         }
 
         [Fact]
