@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
 using System.Web;
@@ -178,7 +179,8 @@ namespace cyberel
 
         public static void savePassword(String password)
         {
-            setLocalString(myjiemakeypassword, password);
+            // kept encrypted for the current Windows user (DPAPI)
+            setLocalString(myjiemakeypassword, Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser)));
         }
 
         public static string getAcct()
@@ -188,7 +190,16 @@ namespace cyberel
         }
         public static string getPassword()
         {
-            return getLocalString(myjiemakeypassword);
+            String v = getLocalString(myjiemakeypassword);
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(v), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                // saved in plain text before it was encrypted
+                return v;
+            }
         }
 
         private static string getLocalInitInfos()

@@ -29,6 +29,13 @@ namespace cyberel.Tests
         }
 
         [Fact]
+        public void aPasswordSavedInPlainTextBeforeStillReads()
+        {
+            ClientState.setLocalString("myjiemakeypassword", "pw-old");
+            Assert.Equal("pw-old", ClientState.getPassword());
+        }
+
+        [Fact]
         public void aRequestGoesOnToTheNextHostAndIsNullWhenNoneAnswers()
         {
             Ui.pointAt("127.0.0.1:1#" + Ui.stub.address);

@@ -91,6 +91,7 @@ namespace cyberel.Tests
             Assert.Equal("alice1", ClientState.acct);
             Assert.Equal("alice1", ClientState.getAcct());
             Assert.Equal("secret1", ClientState.getPassword());
+            Assert.DoesNotContain("secret1", ClientState.getLocalString("myjiemakeypassword"));
             Assert.Equal(Ui.stub.captchas["alice1"], ClientState.loginCaptcha);
         }
 
