@@ -138,11 +138,13 @@ namespace cyberel
             String v = "";
             try
             {
-                RegistryKey reg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(kkkbase, true);
-                if (reg != null && reg.GetValue(key) != null)
+                using (RegistryKey reg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(kkkbase, true))
                 {
-                    v = reg.GetValue(key).ToString();
-                    reg.Close();
+                    if (reg != null && reg.GetValue(key) != null)
+                    {
+                        v = reg.GetValue(key).ToString();
+                        reg.Close();
+                    }
                 }
             }
             catch (Exception e)

@@ -32,14 +32,15 @@ namespace cyberel
             req.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)";
             req.Method = "GET";
 
-            HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
-
-            Stream instream = resp.GetResponseStream();
-            StreamReader streamReader = new StreamReader(instream, Encoding.GetEncoding("utf-8"));
-            string result = streamReader.ReadToEnd();
-            streamReader.Close();
-            instream.Close();
-            return result;
+            using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
+            {
+                Stream instream = resp.GetResponseStream();
+                StreamReader streamReader = new StreamReader(instream, Encoding.GetEncoding("utf-8"));
+                string result = streamReader.ReadToEnd();
+                streamReader.Close();
+                instream.Close();
+                return result;
+            }
             }
             catch (Exception ex)
             {
@@ -96,7 +97,8 @@ namespace cyberel
                 request.CookieContainer = cookies;
 
                     #region 返回文本内容
-                    HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                {
                     System.IO.StreamReader streamReader = new System.IO.StreamReader
                         (
                             response.GetResponseStream(),
@@ -114,9 +116,10 @@ namespace cyberel
                     }
                 #endregion
 
-                cookies = request.CookieContainer;
-                lastAvailableIp = ip;
-                return fstr;
+                    cookies = request.CookieContainer;
+                    lastAvailableIp = ip;
+                    return fstr;
+                }
             }
             catch (Exception ex)
             {
