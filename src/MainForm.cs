@@ -158,9 +158,11 @@ namespace cyberel
                         }
                         else if (ClientState.signInExpired(str))
                         {
-                            ClientState.signIn(ClientState.acct, ClientState.password);
-                            this.lastGetSmTime = 0.0;
-                            this.getMsgButton_Click(sender, e);
+                            if (!this.errorOrNullMsg(ClientState.signIn(ClientState.acct, ClientState.password)))
+                            {
+                                this.lastGetSmTime = 0.0;
+                                this.getMsgButton_Click(sender, e);
+                            }
                         }
                         else
                         {
@@ -228,9 +230,11 @@ namespace cyberel
                 }
                 else if (ClientState.signInExpired(str))
                 {
-                    ClientState.signIn(ClientState.acct, ClientState.password);
-                    this.lastGetSmTime = 0.0;
-                    this.getNewPhoneNoButton_Click();
+                    if (!this.errorOrNullMsg(ClientState.signIn(ClientState.acct, ClientState.password)))
+                    {
+                        this.lastGetSmTime = 0.0;
+                        this.getNewPhoneNoButton_Click();
+                    }
                 }
                 else if (str.Length <= 0x10)
                 {
@@ -1261,8 +1265,10 @@ namespace cyberel
                 }
                 else if (ClientState.signInExpired(s2))
                 {
-                    ClientState.signIn(ClientState.acct, ClientState.password);
-                    this.chargeButton_Click(sender, e);
+                    if (!this.errorOrNullMsg(ClientState.signIn(ClientState.acct, ClientState.password)))
+                    {
+                        this.chargeButton_Click(sender, e);
+                    }
                 }
                 else
                 {

@@ -66,6 +66,11 @@ namespace cyberel
                     this.toPayButton.Enabled = true;
                     this.toPayButton.Text = "去支付";
 
+                    if (error(backValue))
+                    {
+                        return;
+                    }
+
                     ClientState.openUrl(backValue);
 
                     return;
@@ -86,8 +91,10 @@ namespace cyberel
 
                     if (ClientState.signInExpired(backValue))
                     {
-                        ClientState.signIn(ClientState.acct, ClientState.password);
-                        this.toPayButton_Click(sender, e);
+                        if (!error(ClientState.signIn(ClientState.acct, ClientState.password)))
+                        {
+                            this.toPayButton_Click(sender, e);
+                        }
                         return;
                     }
 
@@ -115,8 +122,15 @@ namespace cyberel
 
                     if (ClientState.signInExpired(backValue))
                     {
-                        ClientState.signIn(ClientState.acct, ClientState.password);
-                        this.toPayButton_Click(sender, e);
+                        if (!error(ClientState.signIn(ClientState.acct, ClientState.password)))
+                        {
+                            this.toPayButton_Click(sender, e);
+                        }
+                        return;
+                    }
+
+                    if (error(backValue))
+                    {
                         return;
                     }
 
@@ -143,8 +157,10 @@ namespace cyberel
 
                     if (ClientState.signInExpired(backValue))
                     {
-                        ClientState.signIn(ClientState.acct, ClientState.password);
-                        this.toPayButton_Click(sender, e);
+                        if (!error(ClientState.signIn(ClientState.acct, ClientState.password)))
+                        {
+                            this.toPayButton_Click(sender, e);
+                        }
                         return;
                     }
 

@@ -62,9 +62,11 @@ namespace cyberel
                 searchProjButton.Text = "查询";
                 if (ClientState.signInExpired(result))
                 {
-                    ClientState.signIn(ClientState.acct, ClientState.password);
-                    lastGetSmTime = 0;
-                    onSearchClick(sender, e);
+                    if (!error(ClientState.signIn(ClientState.acct, ClientState.password)))
+                    {
+                        lastGetSmTime = 0;
+                        onSearchClick(sender, e);
+                    }
                     return;
                 }
                 if (error(result))

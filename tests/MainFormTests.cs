@@ -382,6 +382,29 @@ namespace cyberel.Tests
             Ui.waitFor(() => text(form, "newPhoneNoTextBox") != "", "number after signing in again");
             Assert.Single(Ui.stub.sessions);
             Assert.Empty(Ui.shownMessages());
+
+            // signing in again fails: the error is shown and the call is not repeated
+            Ui.click(form, "chargeButton");
+            PayChannelsForm pay = Ui.find<PayChannelsForm>();
+            lock (Ui.stub)
+            {
+                Ui.stub.sessions.Clear();
+                Ui.stub.accounts[ClientState.acct].password = "changed";
+            }
+            select(pay, "payChannelComboBox", "支付宝扫码");
+            select(pay, "payAmountComboBox", "10元（0.10元/条）");
+            Ui.click(pay, "toPayButton");
+            Assert.Equal("ERROR:密码错误", Ui.message("ERROR:"));
+            // Mono keeps one stack of modal windows for all threads: the message box goes first
+            Ui.waitFor(() => !Ui.forms().Any(f => f.GetType().Name == "MessageBoxForm"), "message box closed");
+            Ui.close(pay);
+            notTooFast(form);
+            Ui.click(form, "getMsgButton");
+            Assert.Equal("ERROR:密码错误", Ui.message("ERROR:"));
+            SelectProjectForm projects = Ui.open(() => new SelectProjectForm());
+            Ui.type(projects, "projTextBox", "1");
+            Ui.click(projects, "searchProjButton");
+            Assert.Equal("ERROR:密码错误", Ui.message("ERROR:"));
         }
 
         [Fact]
