@@ -50,11 +50,17 @@ namespace cyberel
                 {
                     Task.Run(() =>
                     {
-                        this.blockButton.Text = "拉黑...";
-                        this.blockButton.Enabled = false;
+                        this.Invoke(new MethodInvoker(() =>
+                        {
+                            this.blockButton.Text = "拉黑...";
+                            this.blockButton.Enabled = false;
+                        }));
                         string str = ClientState.getStringData("blockPhoneNo", ClientState.projId + "\n" + this.newPhoneNoTextBox.Text + "\n" + ClientState.acct);
-                        this.blockButton.Enabled = true;
-                        this.blockButton.Text = "拉黑";
+                        this.Invoke(new MethodInvoker(() =>
+                        {
+                            this.blockButton.Enabled = true;
+                            this.blockButton.Text = "拉黑";
+                        }));
                         if (str == null)
                         {
                             this.showMessageBox(netErrorMsg);
@@ -101,7 +107,7 @@ namespace cyberel
                 Thread thread = new Thread(() =>
                 {
                     Clipboard.SetText(this.newPhoneNoTextBox.Text);
-                    this.copyPhoneNoButton.Text = "已复制.";
+                    this.Invoke(new MethodInvoker(() => this.copyPhoneNoButton.Text = "已复制."));
                 }
                 );
                 thread.SetApartmentState(ApartmentState.STA);
@@ -141,13 +147,19 @@ namespace cyberel
                 {
                     Task.Run(() =>
                     {
-                        this.msgTextBox.Text = "收取中...";
-                        this.getMsgButton.Text = "收取中...";
-                        this.getMsgButton.Enabled = false;
+                        this.Invoke(new MethodInvoker(() =>
+                        {
+                            this.msgTextBox.Text = "收取中...";
+                            this.getMsgButton.Text = "收取中...";
+                            this.getMsgButton.Enabled = false;
+                        }));
                         string str = ClientState.getStringData("getSmCode", this.newPhoneNoTextBox.Text + "\n" + ClientState.projName + "\n" + ClientState.projPrice + "\n" + ClientState.projId);
-                        this.getMsgButton.Enabled = true;
-                        this.getMsgButton.Text = "收取短信";
-                        this.msgTextBox.Text = "点击“收取短信”收取短信验证码";
+                        this.Invoke(new MethodInvoker(() =>
+                        {
+                            this.getMsgButton.Enabled = true;
+                            this.getMsgButton.Text = "收取短信";
+                            this.msgTextBox.Text = "点击“收取短信”收取短信验证码";
+                        }));
                         if (str == null)
                         {
                             this.showMessageBox(netErrorMsg);
@@ -166,7 +178,7 @@ namespace cyberel
                         }
                         else
                         {
-                            this.msgTextBox.Text = str + "\n\n (" + this.ccc + ")";
+                            this.Invoke(new MethodInvoker(() => this.msgTextBox.Text = str + "\n\n (" + this.ccc + ")"));
                             this.ccc = this.ccc + " …";
                             if (this.ccc.Length > 6)
                             {
@@ -174,12 +186,15 @@ namespace cyberel
                             }
                             if (!str.Contains("[尚未收到]"))
                             {
-                                if (this.historyListBox.Items.Count > 5)
+                                this.Invoke(new MethodInvoker(() =>
                                 {
-                                    this.historyListBox.Items.RemoveAt(5);
-                                }
-                                this.historyListBox.Items.Insert(0, this.newPhoneNoTextBox.Text + "/" + str);
-                                this.historyListBox.SelectedIndex = 0;
+                                    if (this.historyListBox.Items.Count > 5)
+                                    {
+                                        this.historyListBox.Items.RemoveAt(5);
+                                    }
+                                    this.historyListBox.Items.Insert(0, this.newPhoneNoTextBox.Text + "/" + str);
+                                    this.historyListBox.SelectedIndex = 0;
+                                }));
                                 this.refreshFromServer();
                             }
                         }
@@ -215,11 +230,17 @@ namespace cyberel
             setContactPhone();
             Task.Run(() =>
             {
-                this.getNewPhoneNoButton.Text = "获取中...";
-                this.getNewPhoneNoButton.Enabled = false;
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    this.getNewPhoneNoButton.Text = "获取中...";
+                    this.getNewPhoneNoButton.Enabled = false;
+                }));
                 string str = ClientState.getStringData("getNewPhoneNo", ClientState.projId + "\n" + ClientState.setPhoneNo + "\n" + this.gsdComboBox.SelectedItem.ToString() + "\n" + ClientState.projName + "\n" + this.yysComboBox.SelectedItem.ToString());
-                this.getNewPhoneNoButton.Enabled = true;
-                this.getNewPhoneNoButton.Text = "获取新号码";
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    this.getNewPhoneNoButton.Enabled = true;
+                    this.getNewPhoneNoButton.Text = "获取新号码";
+                }));
                 if (str == null)
                 {
                     this.showMessageBox(netErrorMsg);
@@ -238,7 +259,7 @@ namespace cyberel
                 }
                 else if (str.Length <= 0x10)
                 {
-                    this.newPhoneNoTextBox.Text = str;
+                    this.Invoke(new MethodInvoker(() => this.newPhoneNoTextBox.Text = str));
                 }
                 else
                 {
@@ -989,11 +1010,17 @@ namespace cyberel
                 {
                     Task.Run(() =>
                     {
-                        this.releaseButton.Text = "释放...";
-                        this.releaseButton.Enabled = false;
+                        this.Invoke(new MethodInvoker(() =>
+                        {
+                            this.releaseButton.Text = "释放...";
+                            this.releaseButton.Enabled = false;
+                        }));
                         string str = ClientState.getStringData("releasePhoneNo", ClientState.projId + "\n" + this.newPhoneNoTextBox.Text + "\n" + ClientState.acct);
-                        this.releaseButton.Enabled = true;
-                        this.releaseButton.Text = "释放";
+                        this.Invoke(new MethodInvoker(() =>
+                        {
+                            this.releaseButton.Enabled = true;
+                            this.releaseButton.Text = "释放";
+                        }));
                         if (str == null)
                         {
                             this.showMessageBox(netErrorMsg);
@@ -1034,10 +1061,13 @@ namespace cyberel
         {
             Task.Run(() =>
             {
-                this.acctLabel.Text = ClientState.acct;
-                this.leftAmountLabel.Text = ClientState.leftAmount;
-                this.inviteAmountLabel.Text = ClientState.reward;
-                this.smPriceLabel.Text = ClientState.smPrice;
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    this.acctLabel.Text = ClientState.acct;
+                    this.leftAmountLabel.Text = ClientState.leftAmount;
+                    this.inviteAmountLabel.Text = ClientState.reward;
+                    this.smPriceLabel.Text = ClientState.smPrice;
+                }));
                 this.dealWithComplain();
             }
             );
@@ -1047,9 +1077,9 @@ namespace cyberel
         {
             Task.Run(() =>
             {
-                this.refreshButton.Text = "刷新...";
+                this.Invoke(new MethodInvoker(() => this.refreshButton.Text = "刷新..."));
                 ClientState.refreshFromServer();
-                this.refreshButton.Text = "充值未到账？点此刷新";
+                this.Invoke(new MethodInvoker(() => this.refreshButton.Text = "充值未到账？点此刷新"));
             }
             );
         }
@@ -1085,9 +1115,9 @@ namespace cyberel
             {
                 Task.Run(() =>
                 {
-                    this.refreshButton.Text = "刷新中请等待...";
+                    this.Invoke(new MethodInvoker(() => this.refreshButton.Text = "刷新中请等待..."));
                     ClientState.refreshFromServer();
-                    this.refreshButton.Text = "仍未到账？请再次点击刷新";
+                    this.Invoke(new MethodInvoker(() => this.refreshButton.Text = "仍未到账？请再次点击刷新"));
                     this.showCkPayPage = true;
                 }
                 );
@@ -1250,11 +1280,17 @@ namespace cyberel
             Task.Run(() =>
             {
                 string method = "getPayChannelsWin";
-                this.Invoke(new MethodInvoker(() => this.chargelinkLabel.Text = "加载中..."));
-                this.chargeButton.Text = "加载信息...";
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    this.chargelinkLabel.Text = "加载中...";
+                    this.chargeButton.Text = "加载信息...";
+                }));
                 string s2 = ClientState.getStringData(method, ClientState.acct);
-                this.chargeButton.Text = "账户充值";
-                this.Invoke(new MethodInvoker(() => this.chargelinkLabel.Text = "充值"));
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    this.chargeButton.Text = "账户充值";
+                    this.chargelinkLabel.Text = "充值";
+                }));
                 if (s2 == null)
                 {
                     this.showMessageBox(netErrorMsg);
@@ -1273,11 +1309,17 @@ namespace cyberel
                 else
                 {
                     method = "getSmPriceLevelDesc";
-                    this.Invoke(new MethodInvoker(() => this.chargelinkLabel.Text = "加载中..."));
-                    this.chargeButton.Text = "加载信息...";
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.chargelinkLabel.Text = "加载中...";
+                        this.chargeButton.Text = "加载信息...";
+                    }));
                     string s3 = ClientState.getStringData(method, ClientState.acct);
-                    this.chargeButton.Text = "账户充值";
-                    this.Invoke(new MethodInvoker(() => this.chargelinkLabel.Text = "充值"));
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.chargeButton.Text = "账户充值";
+                        this.chargelinkLabel.Text = "充值";
+                    }));
                     if (s3 == null)
                     {
                         return;

@@ -58,13 +58,19 @@ namespace cyberel
             if(payCode.Equals("vcard"))
             {
                 Task.Run(()=> {
-                    this.toPayButton.Text = "查询支付信息...";
-                    this.toPayButton.Enabled = false;
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.toPayButton.Text = "查询支付信息...";
+                        this.toPayButton.Enabled = false;
+                    }));
 
                     String backValue = ClientState.getStringData("getVcardPayUrl", ClientState.payLevel + "\n" + ClientState.acct);
 
-                    this.toPayButton.Enabled = true;
-                    this.toPayButton.Text = "去支付";
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.toPayButton.Enabled = true;
+                        this.toPayButton.Text = "去支付";
+                    }));
 
                     if (error(backValue))
                     {
@@ -81,13 +87,19 @@ namespace cyberel
             if (payCode.Equals("alipayScan"))
             {
                 Task.Run(() => {
-                    this.toPayButton.Text = "查询支付信息...";
-                    this.toPayButton.Enabled = false;
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.toPayButton.Text = "查询支付信息...";
+                        this.toPayButton.Enabled = false;
+                    }));
 
                     String backValue = ClientState.getStringData("getAlipayQrCodeInfo", ClientState.payLevel);
 
-                    this.toPayButton.Enabled = true;
-                    this.toPayButton.Text = "去支付";
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.toPayButton.Enabled = true;
+                        this.toPayButton.Text = "去支付";
+                    }));
 
                     if (ClientState.signInExpired(backValue))
                     {
@@ -112,13 +124,19 @@ namespace cyberel
             if (payCode.Equals("alipayWebsite"))
             {
                 Task.Run(() => {
-                    this.toPayButton.Text = "查询支付信息...";
-                    this.toPayButton.Enabled = false;
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.toPayButton.Text = "查询支付信息...";
+                        this.toPayButton.Enabled = false;
+                    }));
 
                     String backValue = ClientState.getStringData("getAlipayWebsitePayPage", ClientState.payLevel);
 
-                    this.toPayButton.Enabled = true;
-                    this.toPayButton.Text = "去支付";
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.toPayButton.Enabled = true;
+                        this.toPayButton.Text = "去支付";
+                    }));
 
                     if (ClientState.signInExpired(backValue))
                     {
@@ -147,13 +165,19 @@ namespace cyberel
             if (payCode.Equals("wxScan"))
             {
                 Task.Run(() => {
-                    this.toPayButton.Text = "查询支付信息...";
-                    this.toPayButton.Enabled = false;
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.toPayButton.Text = "查询支付信息...";
+                        this.toPayButton.Enabled = false;
+                    }));
 
                     String backValue = ClientState.getStringData("getWxpQrCodeInfo", ClientState.payLevel);
 
-                    this.toPayButton.Enabled = true;
-                    this.toPayButton.Text = "去支付";
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.toPayButton.Enabled = true;
+                        this.toPayButton.Text = "去支付";
+                    }));
 
                     if (ClientState.signInExpired(backValue))
                     {
@@ -178,11 +202,17 @@ namespace cyberel
             if (payCode.Equals("other"))
             {
                 Task.Run(() => {
-                    this.toPayButton.Text = "查询支付信息...";
-                    this.toPayButton.Enabled = false;
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.toPayButton.Text = "查询支付信息...";
+                        this.toPayButton.Enabled = false;
+                    }));
 
-                    this.toPayButton.Enabled = true;
-                    this.toPayButton.Text = "去支付";
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.toPayButton.Enabled = true;
+                        this.toPayButton.Text = "去支付";
+                    }));
 
 
                     ClientState.openUrl(ClientState.officialWebsite + "fpay.html?acct=" + ClientState.acct+ "&level="+ ClientState.payLevel);

@@ -55,11 +55,17 @@ namespace cyberel
             projsComboBox.Text = "";
             Task.Run(() =>
             {
-                searchProjButton.Text = "查询中...";
-                searchProjButton.Enabled = false;
+                Invoke(new MethodInvoker(() =>
+                {
+                    searchProjButton.Text = "查询中...";
+                    searchProjButton.Enabled = false;
+                }));
                 String result = ClientState.getStringData("getProjs", projTextBox.Text + "\n" + ClientState.acct);
-                searchProjButton.Enabled = true;
-                searchProjButton.Text = "查询";
+                Invoke(new MethodInvoker(() =>
+                {
+                    searchProjButton.Enabled = true;
+                    searchProjButton.Text = "查询";
+                }));
                 if (ClientState.signInExpired(result))
                 {
                     if (!error(ClientState.signIn(ClientState.acct, ClientState.password)))
@@ -79,20 +85,23 @@ namespace cyberel
                 projPrices = new string[items.Length];
                 cardTypes = new string[items.Length];
                 ioTypes = new string[items.Length];
-                for (int i = 0; i < items.Length; i++)
+                Invoke(new MethodInvoker(() =>
                 {
-                    String[] parts = items[i].Split('\t');
-                    projIds[i] = parts[0];
-                    projPrices[i] = parts[1];
-                    projNames[i] = parts[2];
-                    cardTypes[i] = parts.Length >= 4 && parts[3] != ""? "[" + parts[3] + "]": "";
-                    ioTypes[i] = parts.Length >= 5 && parts[4] != "" ? "["+ parts[4] + "]" : "";
-                    projsComboBox.Items.Add(projNames[i] + " [¥" + projPrices[i] + "]" + cardTypes[i] + ioTypes[i]);
-                }
-                if (projsComboBox.Items.Count > 0)
-                {
-                    projsComboBox.SelectedIndex = 0;
-                }
+                    for (int i = 0; i < items.Length; i++)
+                    {
+                        String[] parts = items[i].Split('\t');
+                        projIds[i] = parts[0];
+                        projPrices[i] = parts[1];
+                        projNames[i] = parts[2];
+                        cardTypes[i] = parts.Length >= 4 && parts[3] != ""? "[" + parts[3] + "]": "";
+                        ioTypes[i] = parts.Length >= 5 && parts[4] != "" ? "["+ parts[4] + "]" : "";
+                        projsComboBox.Items.Add(projNames[i] + " [¥" + projPrices[i] + "]" + cardTypes[i] + ioTypes[i]);
+                    }
+                    if (projsComboBox.Items.Count > 0)
+                    {
+                        projsComboBox.SelectedIndex = 0;
+                    }
+                }));
             });
         }
 

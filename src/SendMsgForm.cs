@@ -40,11 +40,17 @@ namespace cyberel
             }
             Task.Run(() =>
             {
-                sendButton.Text = "发送中...";
-                sendButton.Enabled = false;
+                Invoke(new MethodInvoker(() =>
+                {
+                    sendButton.Text = "发送中...";
+                    sendButton.Enabled = false;
+                }));
                 String s = ClientState.getStringData("sendSm", ClientState.useSendPhoneNo + "\n" + to + "\n" + content + "\n" + ClientState.projId);
-                sendButton.Enabled = true;
-                sendButton.Text = "发送";
+                Invoke(new MethodInvoker(() =>
+                {
+                    sendButton.Enabled = true;
+                    sendButton.Text = "发送";
+                }));
                 if (errorOrNullMsg(s))
                 {
                     return;

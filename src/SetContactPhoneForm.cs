@@ -38,11 +38,17 @@ namespace cyberel
             }
             Task.Run(() =>
             {
-                okButton.Text = "提交中...";
-                okButton.Enabled = false;
+                Invoke(new MethodInvoker(() =>
+                {
+                    okButton.Text = "提交中...";
+                    okButton.Enabled = false;
+                }));
                 String s = ClientState.getStringData(type == "neetSetEmail" ? "setEmail" : "setContactPhone", value + "\n" + ClientState.acct);
-                okButton.Enabled = true;
-                okButton.Text = "确定";
+                Invoke(new MethodInvoker(() =>
+                {
+                    okButton.Enabled = true;
+                    okButton.Text = "确定";
+                }));
                 if (errorOrNullMsg(s))
                 {
                     return;
@@ -55,7 +61,7 @@ namespace cyberel
                 {
                     ClientState.neetSetContactPhone = false;
                 }
-                Close();
+                Invoke(new MethodInvoker(Close));
             });
         }
 

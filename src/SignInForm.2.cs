@@ -267,8 +267,13 @@ namespace cyberel
                     {
                         // Image.FromStream with validation on throws for data that is not an
                         // image; Invoke rethrows that on the worker thread, so the catch below
-                        // handles it too.
-                        this.loginCaptchaPictureBox.Image = Image.FromStream(ms, true);
+                        // handles it too. A copy, which needs no stream, replaces the old image.
+                        Image old = this.loginCaptchaPictureBox.Image;
+                        using (Image image = Image.FromStream(ms, true))
+                        {
+                            this.loginCaptchaPictureBox.Image = new Bitmap(image);
+                        }
+                        old?.Dispose();
                     }));
                     ms.Close();
                 }

@@ -127,7 +127,16 @@ namespace cyberel
                         return;
                     }
                     MemoryStream ms = new MemoryStream(Convert.FromBase64String(data));
-                    loginCaptchaPictureBox.Image = System.Drawing.Image.FromStream(ms, true);
+                    Invoke(new MethodInvoker(() =>
+                    {
+                        // a copy of the picture, which needs no stream, replaces the old one
+                        Image old = loginCaptchaPictureBox.Image;
+                        using (Image image = System.Drawing.Image.FromStream(ms, true))
+                        {
+                            loginCaptchaPictureBox.Image = new Bitmap(image);
+                        }
+                        old?.Dispose();
+                    }));
                     ms.Close();
                 }
                 catch (Exception)
@@ -175,8 +184,14 @@ namespace cyberel
 
         private void hideLoadingCover()
         {
-            loadingCover.Visible = false;
-            ckNetworkProgressBar.Visible = false;
+            if (IsHandleCreated)
+            {
+                Invoke(new MethodInvoker(() =>
+                {
+                    loadingCover.Visible = false;
+                    ckNetworkProgressBar.Visible = false;
+                }));
+            }
             loading = false;
         }
 
@@ -184,15 +199,16 @@ namespace cyberel
         {
             Thread thread = new Thread(() =>
             {
-                ckNetworkProgressBar.Maximum = 100;
-                while (true)
+                Invoke(new MethodInvoker(() => ckNetworkProgressBar.Maximum = 100));
+                // the window's handle goes when it closes, and with it the bar
+                while (IsHandleCreated)
                 {
                     progress++;
                     if (progress > 100)
                     {
                         progress = 1;
                     }
-                    ckNetworkProgressBar.Value = progress;
+                    Invoke(new MethodInvoker(() => ckNetworkProgressBar.Value = progress));
                     Thread.Sleep(1000);
                 }
             })

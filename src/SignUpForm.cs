@@ -32,17 +32,23 @@ namespace cyberel
             }
             Task.Run(() =>
             {
-                signUpButton.Text = "注册中...";
-                signUpButton.Enabled = false;
+                Invoke(new MethodInvoker(() =>
+                {
+                    signUpButton.Text = "注册中...";
+                    signUpButton.Enabled = false;
+                }));
                 String s = ClientState.getStringData("signUp", acct.ToLower() + "\n" + password + "\n" + ClientState.deviceType + "\n" + ClientState.deviceId);
-                signUpButton.Enabled = true;
-                signUpButton.Text = "注册";
+                Invoke(new MethodInvoker(() =>
+                {
+                    signUpButton.Enabled = true;
+                    signUpButton.Text = "注册";
+                }));
                 if (errorOrNullMsg(s))
                 {
                     return;
                 }
                 showMessageBox(s);
-                Close();
+                Invoke(new MethodInvoker(Close));
             });
         }
 

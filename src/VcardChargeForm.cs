@@ -29,11 +29,17 @@ namespace cyberel
             }
             Task.Run(() =>
             {
-                chargeButton.Text = "验证中...";
-                chargeButton.Enabled = false;
+                Invoke(new MethodInvoker(() =>
+                {
+                    chargeButton.Text = "验证中...";
+                    chargeButton.Enabled = false;
+                }));
                 String s = ClientState.getStringData("vcardCharge", vcard + "\n" + ClientState.acct);
-                chargeButton.Enabled = true;
-                chargeButton.Text = "验证";
+                Invoke(new MethodInvoker(() =>
+                {
+                    chargeButton.Enabled = true;
+                    chargeButton.Text = "验证";
+                }));
                 if (errorOrNullMsg(s))
                 {
                     return;

@@ -120,11 +120,13 @@ namespace cyberel.Tests
             MainForm form = Ui.mainForm();
             Ui.click(form, "selectProjButton");
             SelectProjectForm projects = Ui.find<SelectProjectForm>();
+            var offThread = Ui.offThreadChanges(Ui.get<Button>(projects, "searchProjButton"));
             Ui.type(projects, "projTextBox", "企鹅");
             Ui.click(projects, "searchProjButton");
             ComboBox found = Ui.get<ComboBox>(projects, "projsComboBox");
             Ui.waitFor(() => found.Items.Count == 1 && found.SelectedIndex == 0, "project found");
             Assert.Equal("北极企鹅 [¥0.12][实卡]", found.Items[0]);
+            Assert.Equal(0, offThread());
             Ui.raise(projects, "projNameLinkLabel_LinkClicked");
             Ui.message("项目名称在搜索项目时使用");
             Ui.raise(projects, "applyNewProj");
@@ -170,8 +172,10 @@ namespace cyberel.Tests
             setProject(form);
             select(form, "yysComboBox", "虚拟卡");
             select(form, "gsdComboBox", "上海");
+            var offThread = Ui.offThreadChanges(Ui.get<TextBox>(form, "newPhoneNoTextBox"));
             Ui.click(form, "getNewPhoneNoButton");
             Ui.waitFor(() => text(form, "newPhoneNoTextBox") == "17100020002", "number");
+            Assert.Equal(0, offThread());
             Assert.Equal(ClientState.acct, Ui.stub.numbers.First(x => x.no == "17100020002").leasedTo);
             Ui.click(form, "button1");
             SetPhoneNoForm given = Ui.find<SetPhoneNoForm>();
@@ -299,6 +303,7 @@ namespace cyberel.Tests
             MainForm form = Ui.mainForm();
             Ui.click(form, "chargeButton");
             PayChannelsForm pay = Ui.find<PayChannelsForm>();
+            var offThread = Ui.offThreadChanges(Ui.get<Button>(pay, "toPayButton"));
             Ui.click(pay, "toPayButton");
             Ui.message("请选择支付方式");
             string site = ClientState.officialWebsite;
@@ -320,6 +325,7 @@ namespace cyberel.Tests
                 Assert.StartsWith(page.Value, Ui.url(page.Value));
             }
             Assert.Contains("status%3dunpaid", Ui.url("qrinfo="));
+            Assert.Equal(0, offThread());
         }
 
         [Fact]

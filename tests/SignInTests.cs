@@ -175,6 +175,7 @@ namespace cyberel.Tests
             SignInForm form = signInWindow("gina");
             Ui.pointAt("127.0.0.1:1");
             Ui.reachable.Add(DomainGenerator.GenerateDomains()[2]);
+            var offThread = Ui.offThreadChanges(Ui.get<Label>(form, "loadingCover"));
             Ui.click(form, "signInButton");
             Ui.waitFor(() => Ui.get<Label>(form, "loadingCover").Visible, "loading cover");
             Ui.waitFor(() => ClientState.loadedDomainInfo == Ui.stub.address, "backup domain list");
@@ -182,6 +183,7 @@ namespace cyberel.Tests
             Ui.waitFor(() => !Ui.get<Label>(form, "loadingCover").Visible, "loading cover hidden");
             Ui.click(form, "signInButton");
             Ui.find<MainForm>();
+            Assert.Equal(0, offThread());
         }
 
         [Fact]

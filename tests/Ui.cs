@@ -267,6 +267,22 @@ namespace cyberel.Tests
             form.BeginInvoke((MethodInvoker)(() => form.GetType().GetMethod(handler, all).Invoke(form, new object[] { null, e })));
         }
 
+        /// <summary>Counts the changes of a control's text or visibility made off its window's thread.</summary>
+        public static Func<int> offThreadChanges(Control control)
+        {
+            int count = 0;
+            EventHandler changed = (s, e) =>
+            {
+                if (control.InvokeRequired)
+                {
+                    Interlocked.Increment(ref count);
+                }
+            };
+            control.TextChanged += changed;
+            control.VisibleChanged += changed;
+            return () => count;
+        }
+
         public static void type(Form form, string textBox, string text)
         {
             form.Invoke((MethodInvoker)(() => get<Control>(form, textBox).Text = text));
