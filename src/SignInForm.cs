@@ -274,7 +274,7 @@ namespace cyberel
 
         private void addPro()
         {
-            pro++;
+            Interlocked.Increment(ref pro);
             if (loading1)
             {
                 return;
@@ -288,7 +288,7 @@ namespace cyberel
 
         private void addPro1()
         {
-            pro1++;
+            Interlocked.Increment(ref pro1);
             if (pro1 >= dmianListSize - 1)
             {
                 hideLoadingCover();
