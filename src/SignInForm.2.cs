@@ -98,7 +98,7 @@ namespace cyberel
         /// Validates input, signs in, and persists the account before the version checks, so
         /// credentials are saved even when the client then refuses to continue.
         /// </summary>
-        private void signInButton_Click(object sender, EventArgs e)
+        private async void signInButton_Click(object sender, EventArgs e)
         {
             string acct = this.phoneNoTextBox.Text;
             string password = this.passwordTextBox.Text;
@@ -123,7 +123,7 @@ namespace cyberel
             this.signInButton.Text = "登录中...";
             this.signInButton.Enabled = false;
 
-            string req = app.signIn(acct, password, captcha);
+            string req = await Task.Run(() => app.signIn(acct, password, captcha));
 
             // Restoring the button before any result check keeps it usable on every return path
             // below.

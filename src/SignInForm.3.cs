@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace cyberel
@@ -25,7 +26,7 @@ namespace cyberel
 
         }
 
-        private void signInButton_Click(object sender, EventArgs e)
+        private async void signInButton_Click(object sender, EventArgs e)
         {
             String acct = this.phoneNoTextBox.Text;
             String password = this.passwordTextBox.Text;
@@ -39,7 +40,7 @@ namespace cyberel
             this.signInButton.Text = "登录中...";
             this.signInButton.Enabled = false;
 
-            String backValue = app.signIn(acct, password);
+            String backValue = await Task.Run(() => app.signIn(acct, password));
             this.signInButton.Enabled = true;
             this.signInButton.Text = "登录";
             if (backValue.Length < 1)

@@ -39,7 +39,7 @@ namespace cyberel
             }
         }
 
-        private void signInButton_Click(object sender, EventArgs e)
+        private async void signInButton_Click(object sender, EventArgs e)
         {
             String phoneNo = phoneNoTextBox.Text;
             String password = passwordTextBox.Text;
@@ -57,7 +57,7 @@ namespace cyberel
             phoneNo = phoneNo.ToLower();
             signInButton.Text = "登录中...";
             signInButton.Enabled = false;
-            String s = ClientState.signIn(phoneNo, password, captcha);
+            String s = await Task.Run(() => ClientState.signIn(phoneNo, password, captcha));
             signInButton.Enabled = true;
             signInButton.Text = "登录";
             if (s == null)

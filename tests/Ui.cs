@@ -68,11 +68,13 @@ namespace cyberel.Tests
                 WebRequest.RegisterPrefix("https://" + host + "/", new Ui());
             }
             new Thread(watchMessageBoxes) { IsBackground = true }.Start();
-            // one thread for the windows the tests open: Mono's X11 and GDI+ code fares badly with many
+            // one thread for the windows the tests open: Mono's X11 and GDI+ code fares badly with many;
+            // its first control makes it the thread that Mono's WinForms hands an await's continuation to
             ManualResetEventSlim ready = new ManualResetEventSlim();
-            Control control = new Control();
+            Control control = null;
             Thread thread = new Thread(() =>
             {
+                control = new Control();
                 control.CreateControl();
                 ready.Set();
                 Application.Run();
