@@ -169,8 +169,8 @@ namespace cyberel
                 app.openUrl(app.officialWebsite);
                 return;
             }
-            // Same comparison for lastVer. Only a Yes answer opens the website; a No answer
-            // continues to the main window.
+            // Same comparison for lastVer. Only a Yes answer opens the website and closes the
+            // window; a No answer continues to the main window.
             if (int.Parse(app.lastVer) > int.Parse("500"))
             {
                 DialogResult dr = MessageBox.Show("发现新版本，去官网【" + app.officialWebsite + "】下载最新版本吗？", "下载新版本？", MessageBoxButtons.YesNo);
@@ -178,6 +178,7 @@ namespace cyberel
                 {
                     app.openUrl(app.officialWebsite);
                     this.Close();
+                    return;
                 }
             }
 
