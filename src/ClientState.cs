@@ -44,7 +44,7 @@ namespace cyberel
         public static string ver = "381";
         public static string loginCaptcha;
 
-        private  static string kkkbase = "myjiemakey";
+        private static string keyBase = "myjiemakey";
         private static string myjiemakeyInitInfosWebsite = "myjiemakeyInitInfosWebsite";
         private static string myjiemakeydeviceId = "myjiemakeydeviceId";
         private static string myjiemakeyacct = "myjiemakeyacct";
@@ -90,7 +90,7 @@ namespace cyberel
         public static void setLocalString(String key, String value)
         {
             try {
-                RegistryKey reg = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(kkkbase);
+                RegistryKey reg = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(keyBase);
                 reg.SetValue(key, value);
                 reg.Close();
             }catch(Exception e)
@@ -100,16 +100,16 @@ namespace cyberel
 
             if(getLocalString(key) != value)
             {
-                setLocalString1(key, value);
+                setIniString(key, value);
             }
         }
 
-        public static void setLocalString1(String key, String value)
+        public static void setIniString(String key, String value)
         {
             try
             {
                 String filePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + iniFileName;
-                WritePrivateProfileString(kkkbase, key, value, filePath);
+                WritePrivateProfileString(keyBase, key, value, filePath);
             }
             catch (Exception e)
             {
@@ -117,13 +117,13 @@ namespace cyberel
             }
         }
 
-        public static string getLocalString1(String key)
+        public static string getIniString(String key)
         {
             try
             {
                 String filePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + iniFileName;
                 StringBuilder sb = new System.Text.StringBuilder(1024);
-                GetPrivateProfileString(kkkbase, key, "", sb, 1024, filePath);
+                GetPrivateProfileString(keyBase, key, "", sb, 1024, filePath);
                 return sb.ToString();
             }
             catch (Exception e)
@@ -138,7 +138,7 @@ namespace cyberel
             String v = "";
             try
             {
-                using (RegistryKey reg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(kkkbase, true))
+                using (RegistryKey reg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyBase, true))
                 {
                     if (reg != null && reg.GetValue(key) != null)
                     {
@@ -154,7 +154,7 @@ namespace cyberel
 
             if (isEmpty(v))
             {
-                v = getLocalString1(key);
+                v = getIniString(key);
             }
             return v;
         }
