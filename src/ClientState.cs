@@ -28,7 +28,7 @@ namespace cyberel
         public static string officialWebsite;
         public static string payLevel;
 
-        public static bool neetSetEmail;
+        public static bool needSetEmail;
         public static string projId;
         public static string projName;
         public static string projPrice;
@@ -36,7 +36,7 @@ namespace cyberel
         public static bool complaining;
         public static bool charged;
 
-        public static bool neetSetContactPhone;
+        public static bool needSetContactPhone;
         public static string setPhoneNo;
         public static string useSendPhoneNo;
         public static string deviceId = "ERRORGENDEVICEID";
@@ -321,9 +321,9 @@ namespace cyberel
             lastAvaVer = acctInfos[5].Split('\t')[0];
             smPrice = acctInfos[8];
             complaining = acctInfos[9] == "Y";
-            neetSetContactPhone = acctInfos[10] == "Y";
+            needSetContactPhone = acctInfos[10] == "Y";
             charged = acctInfos[11] == "Y";
-            neetSetEmail = acctInfos[12] == "Y";
+            needSetEmail = acctInfos[12] == "Y";
             contact = acctInfos[16];
             inviteCntPay = int.Parse(acctInfos[17]);
         }

@@ -1170,7 +1170,7 @@ namespace cyberel
 
         private void setContactPhone()
         {
-            if (ClientState.neetSetContactPhone)
+            if (ClientState.needSetContactPhone)
             {
                 new SetContactPhoneForm().ShowDialog();
             }
@@ -1179,25 +1179,25 @@ namespace cyberel
         private void setContactPhoneButton_Click(object sender, EventArgs e)
         {
             SetContactPhoneForm form = new SetContactPhoneForm();
-            form.setType("neetSetEmail");
+            form.setType("needSetEmail");
             form.ShowDialog();
             SetContactPhoneForm form2 = new SetContactPhoneForm();
-            form2.setType("neetSetContactPhone");
+            form2.setType("needSetContactPhone");
             form2.ShowDialog();
         }
 
         private void setContactWay()
         {
-            if (ClientState.neetSetEmail)
+            if (ClientState.needSetEmail)
             {
                 SetContactPhoneForm form = new SetContactPhoneForm();
-                form.setType("neetSetEmail");
+                form.setType("needSetEmail");
                 form.ShowDialog();
             }
-            if (ClientState.neetSetContactPhone)
+            if (ClientState.needSetContactPhone)
             {
                 SetContactPhoneForm form2 = new SetContactPhoneForm();
-                form2.setType("neetSetContactPhone");
+                form2.setType("needSetContactPhone");
                 form2.ShowDialog();
             }
         }

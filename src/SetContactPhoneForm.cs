@@ -8,7 +8,7 @@ namespace cyberel
     public class SetContactPhoneForm : BaseForm
     {
         private IContainer components = null;
-        private string type = "neetSetContactPhone";
+        private string type = "needSetContactPhone";
         private string valueName = "联系手机号";
 
         private Label valueLabel;
@@ -24,7 +24,7 @@ namespace cyberel
         public void setType(string type)
         {
             this.type = type;
-            valueName = type == "neetSetEmail" ? "邮箱" : "联系手机号";
+            valueName = type == "needSetEmail" ? "邮箱" : "联系手机号";
             valueLabel.Text = valueName + "：";
         }
 
@@ -43,7 +43,7 @@ namespace cyberel
                     okButton.Text = "提交中...";
                     okButton.Enabled = false;
                 }));
-                String s = ClientState.getStringData(type == "neetSetEmail" ? "setEmail" : "setContactPhone", value + "\n" + ClientState.acct);
+                String s = ClientState.getStringData(type == "needSetEmail" ? "setEmail" : "setContactPhone", value + "\n" + ClientState.acct);
                 Invoke(new MethodInvoker(() =>
                 {
                     okButton.Enabled = true;
@@ -53,13 +53,13 @@ namespace cyberel
                 {
                     return;
                 }
-                if (type == "neetSetEmail")
+                if (type == "needSetEmail")
                 {
-                    ClientState.neetSetEmail = false;
+                    ClientState.needSetEmail = false;
                 }
                 else
                 {
-                    ClientState.neetSetContactPhone = false;
+                    ClientState.needSetContactPhone = false;
                 }
                 Invoke(new MethodInvoker(Close));
             });

@@ -19,8 +19,8 @@ namespace cyberel.Tests
             Assert.Equal("390", ClientState.lastVer);
             Assert.Equal("380", ClientState.lastAvaVer);
             Assert.Equal("0.08元/条起", ClientState.smPrice);
-            Assert.True(ClientState.complaining && ClientState.neetSetContactPhone && ClientState.charged);
-            Assert.False(ClientState.neetSetEmail);
+            Assert.True(ClientState.complaining && ClientState.needSetContactPhone && ClientState.charged);
+            Assert.False(ClientState.needSetEmail);
             Assert.Equal("qq 123", ClientState.contact);
             Assert.Equal(7, ClientState.inviteCntPay);
             // an error of two lines is no account data

@@ -109,7 +109,7 @@ namespace cyberel.Tests
             Ui.close(Ui.find<NotificationsForm>());
             Assert.Equal("me@mail.example", Ui.stub.accounts[acct].email);
             Assert.Equal("13911112222", Ui.stub.accounts[acct].contactPhone);
-            Assert.False(ClientState.neetSetEmail || ClientState.neetSetContactPhone);
+            Assert.False(ClientState.needSetEmail || ClientState.needSetContactPhone);
             Ui.click(form, "setContactPhoneButton");
             Assert.Equal("邮箱：", text(Ui.find<SetContactPhoneForm>(), "valueLabel"));
         }
