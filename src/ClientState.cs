@@ -166,7 +166,7 @@ namespace cyberel
 
         public static String getStringData(string code, string p)
         {
-            return HttpExecutor.doZcHttpPost(code, p);
+            return HttpExecutor.doZcHttpGet(code, p);
         }
 
         public static string getDeviceId()

@@ -51,12 +51,12 @@ namespace cyberel
         }
 
 
-        public static string doZcHttpPost(string trsCode, string p)
+        public static string doZcHttpGet(string trsCode, string p)
         {
             ipIndex = 0;
-            return doZcHttpPostSub(trsCode, p);
+            return doZcHttpGetSub(trsCode, p);
         }
-        private static string doZcHttpPostSub(string trsCode, string p)
+        private static string doZcHttpGetSub(string trsCode, string p)
         {
             if (lastAvailableIp==null || lastAvailableIp=="")
             {
@@ -105,7 +105,7 @@ namespace cyberel
                             Encoding.UTF8
                          );
 
-                    string fstr = streamReader.ReadToEnd();
+                    string result = streamReader.ReadToEnd();
                     if (streamReader != null)
                     {
                         streamReader.Close();
@@ -118,7 +118,7 @@ namespace cyberel
 
                     cookies = request.CookieContainer;
                     lastAvailableIp = ip;
-                    return fstr;
+                    return result;
                 }
             }
             catch (Exception ex)
@@ -126,7 +126,7 @@ namespace cyberel
                 lastAvailableIp = "";
                 if (ipIndex < ipList.Count)
                 {
-                    return doZcHttpPostSub(trsCode, p);
+                    return doZcHttpGetSub(trsCode, p);
                 }
             }
             return null;
