@@ -10,8 +10,8 @@ namespace cyberel
 
     public class MainForm : BaseForm
     {
-        private string ccc = "\n…";
-        private double lastGetSmTime;
+        private string receiveDots = "\n…";
+        private double lastClickTime;
         private bool showCkPayPage = false;
         private IContainer components;
 
@@ -22,7 +22,7 @@ namespace cyberel
             ClientState.mainForm = this;
             ContextMenuStrip strip = new ContextMenuStrip();
             ToolStripMenuItem item = new ToolStripMenuItem("显示");
-            item.Click += new EventHandler(Copy_Click);
+            item.Click += new EventHandler(showHistoryItem_Click);
             strip.Items.AddRange(new ToolStripItem[] { item });
             this.historyListBox.ContextMenuStrip = strip;
         }
@@ -93,7 +93,7 @@ namespace cyberel
             this.chargeButton_Click(sender, e);
         }
 
-        private void Copy_Click(object sender, EventArgs e)
+        private void showHistoryItem_Click(object sender, EventArgs e)
         {
             Thread thread = new Thread(() => MessageBox.Show(this.historyListBox.SelectedItem?.ToString()??""));
             thread.SetApartmentState(ApartmentState.STA);
@@ -172,17 +172,17 @@ namespace cyberel
                         {
                             if (!this.errorOrNullMsg(ClientState.signIn(ClientState.acct, ClientState.password)))
                             {
-                                this.lastGetSmTime = 0.0;
+                                this.lastClickTime = 0.0;
                                 this.getMsgButton_Click(sender, e);
                             }
                         }
                         else
                         {
-                            this.Invoke(new MethodInvoker(() => this.msgTextBox.Text = str + "\n\n (" + this.ccc + ")"));
-                            this.ccc = this.ccc + " …";
-                            if (this.ccc.Length > 6)
+                            this.Invoke(new MethodInvoker(() => this.msgTextBox.Text = str + "\n\n (" + this.receiveDots + ")"));
+                            this.receiveDots = this.receiveDots + " …";
+                            if (this.receiveDots.Length > 6)
                             {
-                                this.ccc = "\n…";
+                                this.receiveDots = "\n…";
                             }
                             if (!str.Contains("[尚未收到]"))
                             {
@@ -253,11 +253,11 @@ namespace cyberel
                 {
                     if (!this.errorOrNullMsg(ClientState.signIn(ClientState.acct, ClientState.password)))
                     {
-                        this.lastGetSmTime = 0.0;
+                        this.lastClickTime = 0.0;
                         this.getNewPhoneNoButton_Click();
                     }
                 }
-                else if (str.Length <= 0x10)
+                else if (str.Length <= 16)
                 {
                     this.Invoke(new MethodInvoker(() => this.newPhoneNoTextBox.Text = str));
                 }
@@ -1091,12 +1091,12 @@ namespace cyberel
         private bool click2Fast()
         {
             bool flag = false;
-            TimeSpan span = (TimeSpan)(DateTime.Now - new DateTime(0x7b2, 1, 1));
-            if ((span.TotalMilliseconds - this.lastGetSmTime) < 2000.0)
+            TimeSpan span = DateTime.Now - new DateTime(1970, 1, 1);
+            if ((span.TotalMilliseconds - this.lastClickTime) < 2000.0)
             {
                 flag = true;
             }
-            this.lastGetSmTime = span.TotalMilliseconds;
+            this.lastClickTime = span.TotalMilliseconds;
             return flag;
         }
 
@@ -1279,27 +1279,26 @@ namespace cyberel
         {
             Task.Run(() =>
             {
-                string method = "getPayChannelsWin";
                 this.Invoke(new MethodInvoker(() =>
                 {
                     this.chargelinkLabel.Text = "加载中...";
                     this.chargeButton.Text = "加载信息...";
                 }));
-                string s2 = ClientState.getStringData(method, ClientState.acct);
+                string payChannels = ClientState.getStringData("getPayChannelsWin", ClientState.acct);
                 this.Invoke(new MethodInvoker(() =>
                 {
                     this.chargeButton.Text = "账户充值";
                     this.chargelinkLabel.Text = "充值";
                 }));
-                if (s2 == null)
+                if (payChannels == null)
                 {
                     this.showMessageBox(netErrorMsg);
                 }
-                else if (ClientState.error(s2))
+                else if (ClientState.error(payChannels))
                 {
-                    this.showMessageBox(s2);
+                    this.showMessageBox(payChannels);
                 }
-                else if (ClientState.signInExpired(s2))
+                else if (ClientState.signInExpired(payChannels))
                 {
                     if (!this.errorOrNullMsg(ClientState.signIn(ClientState.acct, ClientState.password)))
                     {
@@ -1308,30 +1307,28 @@ namespace cyberel
                 }
                 else
                 {
-                    method = "getSmPriceLevelDesc";
                     this.Invoke(new MethodInvoker(() =>
                     {
                         this.chargelinkLabel.Text = "加载中...";
                         this.chargeButton.Text = "加载信息...";
                     }));
-                    string s3 = ClientState.getStringData(method, ClientState.acct);
+                    string priceLevelDesc = ClientState.getStringData("getSmPriceLevelDesc", ClientState.acct);
                     this.Invoke(new MethodInvoker(() =>
                     {
                         this.chargeButton.Text = "账户充值";
                         this.chargelinkLabel.Text = "充值";
                     }));
-                    if (s3 == null)
+                    if (priceLevelDesc == null)
                     {
                         return;
                     }
-                    if (ClientState.error(s3))
+                    if (ClientState.error(priceLevelDesc))
                     {
                         return;
                     }
                     PayChannelsForm f = new PayChannelsForm();
-                    f.smPriceLevelDesc = s3;
-                    string[] tt = s2.Split('\n');
-                    f.payChannels = tt;
+                    f.smPriceLevelDesc = priceLevelDesc;
+                    f.payChannels = payChannels.Split('\n');
                     f.ShowDialog();
                     this.refreshFromServer();
                 }

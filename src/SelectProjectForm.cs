@@ -13,7 +13,7 @@ namespace cyberel
         private string[] projPrices;
         private string[] cardTypes;
         private string[] ioTypes;
-        private double lastGetSmTime = 0;
+        private double lastClickTime = 0;
         private IContainer components = null;
 
         private TextBox projTextBox;
@@ -70,7 +70,7 @@ namespace cyberel
                 {
                     if (!error(ClientState.signIn(ClientState.acct, ClientState.password)))
                     {
-                        lastGetSmTime = 0;
+                        lastClickTime = 0;
                         onSearchClick(sender, e);
                     }
                     return;
@@ -108,15 +108,15 @@ namespace cyberel
 
         private bool click2Fast()
         {
-            Boolean clickTooFase = false;
+            Boolean clickTooFast = false;
 
             var timeNow = (DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, 0));
-            if (timeNow.TotalMilliseconds - this.lastGetSmTime < 2000)
+            if (timeNow.TotalMilliseconds - this.lastClickTime < 2000)
             {
-                clickTooFase = true;
+                clickTooFast = true;
             }
-            this.lastGetSmTime = timeNow.TotalMilliseconds;
-            return clickTooFase;
+            this.lastClickTime = timeNow.TotalMilliseconds;
+            return clickTooFast;
         }
 
         private void onSetProjButtonClick(object sender, EventArgs e)

@@ -46,7 +46,7 @@ namespace cyberel.Tests
         /// <summary>As if the last click were long ago.</summary>
         private static void notTooFast(Form form)
         {
-            form.GetType().GetField("lastGetSmTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, 0.0);
+            form.GetType().GetField("lastClickTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, 0.0);
         }
 
         private static void deliver(string to, string text)
@@ -210,7 +210,7 @@ namespace cyberel.Tests
             Ui.waitFor(() => history.Items[0].ToString() == no + "/【青竹论坛】您的验证码 4321", "text in the history");
             Assert.Contains("【青竹论坛】您的验证码 4321", text(form, "msgTextBox"));
             Ui.waitFor(() => text(form, "leftAmountLabel") == "0.90", "balance charged");
-            Ui.raise(form, "Copy_Click");
+            Ui.raise(form, "showHistoryItem_Click");
             Ui.message(no + "/【青竹论坛】您的验证码 4321");
         }
 
