@@ -160,7 +160,7 @@ namespace cyberel
         {
         }
 
-        private int pro, pro1;
+        private int mirrorFailures, generatedDomainFailures;
         private int getUrlJsonCnt;
 
         private void websiteLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -168,9 +168,9 @@ namespace cyberel
             MessageBox.Show("如果登录失败，有可能是因为系统在升级，请退出APP过五分钟重新打开后再试。如果长时间（超过一天）无法登录或一直登录失败，请发邮件至 contact@ledger-mirror.example 询问最新下载地址。注意：此邮箱只有在APP长时间（超过一天）无法登录或官网长时间无法访问时接收并回复邮件，正常情况下不会回复，也不进行任何业务解答。如有问题请通过官网提供的联系方式联系客服解答。" );
         }
 
-        private bool loading, loading1;
+        private bool loading, generatedDomainsLoading;
         private int progress;
-        private int dmianListSize = 1;
+        private int domainListSize = 1;
         private int maxGetUrlJsonCnt = 10;
         private bool bakDomainLoaded = false;
         private string fileName = "d1.domain";
@@ -226,7 +226,7 @@ namespace cyberel
             return "http://rvc.backup" + (cnt == 0 ? "" : Convert.ToString(cnt)) + "." + (cnt == 0 ? "primary" : "mirror") + ".example/" + fileName;
         }
 
-        private void getBakUrl1(String domain)
+        private void getGeneratedDomainBakUrl(String domain)
         {
             Thread thread = new Thread(() =>
             {
@@ -243,23 +243,23 @@ namespace cyberel
                     this.hideLoadingCover();
                     return;
                 }
-                addPro1();
+                addGeneratedDomainFailure();
             })
             { IsBackground = true };
             thread.Start();
         }
 
-        private void loadBakDomain1()
+        private void loadBakDomainFromGeneratedDomains()
         {
             if (bakDomainLoaded)
             {
                 return;
             }
             List<String> domainList = DomainGenerator.GenerateDomains();
-            dmianListSize = domainList.Count;
-            for (int i = 0; i < dmianListSize; i++)
+            domainListSize = domainList.Count;
+            for (int i = 0; i < domainListSize; i++)
             {
-                getBakUrl1(domainList[i]);
+                getGeneratedDomainBakUrl(domainList[i]);
             }
         }
 
@@ -272,24 +272,24 @@ namespace cyberel
             }
         }
 
-        private void addPro()
+        private void addMirrorFailure()
         {
-            Interlocked.Increment(ref pro);
-            if (loading1)
+            Interlocked.Increment(ref mirrorFailures);
+            if (generatedDomainsLoading)
             {
                 return;
             }
-            if (pro >= (maxGetUrlJsonCnt - 1) * 2)
+            if (mirrorFailures >= (maxGetUrlJsonCnt - 1) * 2)
             {
-                loading1 = true;
-                loadBakDomain1();
+                generatedDomainsLoading = true;
+                loadBakDomainFromGeneratedDomains();
             }
         }
 
-        private void addPro1()
+        private void addGeneratedDomainFailure()
         {
-            Interlocked.Increment(ref pro1);
-            if (pro1 >= dmianListSize - 1)
+            Interlocked.Increment(ref generatedDomainFailures);
+            if (generatedDomainFailures >= domainListSize - 1)
             {
                 hideLoadingCover();
             }
@@ -307,7 +307,7 @@ namespace cyberel
                     this.hideLoadingCover();
                     return;
                 }
-                addPro();
+                addMirrorFailure();
 
                 data = ClientState.getJsonData(getGithubReqUrl(getUrlJsonCnt));
                 if (data != null)
@@ -318,7 +318,7 @@ namespace cyberel
                     return;
                 }
 
-                addPro();
+                addMirrorFailure();
             })
             { IsBackground = true };
             thread.Start();
@@ -330,11 +330,11 @@ namespace cyberel
             {
                 return;
             }
-            pro = 0;
-            pro1 = 0;
+            mirrorFailures = 0;
+            generatedDomainFailures = 0;
             this.progress = 0;
             loading = true;
-            loading1 = false;
+            generatedDomainsLoading = false;
             this.showLoadingCover();
             Thread thread = new Thread(() =>
             {
