@@ -152,11 +152,11 @@ namespace cyberel
                         return;
                     }
 
-                    String cgurl = ClientState.urlEncode(backValue);
-                    cgurl = cgurl.Replace("+", "%20");
-                    cgurl = cgurl.Replace("%2b", "+");
+                    String payForm = ClientState.urlEncode(backValue);
+                    payForm = payForm.Replace("+", "%20");
+                    payForm = payForm.Replace("%2b", "+");
 
-                    ClientState.openUrl(ClientState.officialWebsite + "alipayWebsitePayPage.html?form=" + ClientState.urlEncode(cgurl));
+                    ClientState.openUrl(ClientState.officialWebsite + "alipayWebsitePayPage.html?form=" + ClientState.urlEncode(payForm));
 
                     return;
                 });
@@ -255,14 +255,14 @@ namespace cyberel
             this.levelList.Clear();
           
             String payAmounts = payAmountsInfo[this.payChannelComboBox.SelectedIndex];
-            String[] as1 = payAmounts.Split('\r');
+            String[] amounts = payAmounts.Split('\r');
             this.payAmountComboBox.Items.Clear();
             this.payAmountComboBox.Text = "";
-            for (int i = 0; i < as1.Length; i++)
+            for (int i = 0; i < amounts.Length; i++)
             {
-                String[] sl = as1[i].Split('\t');
-                this.payAmountComboBox.Items.Add(sl[0] + sl[6]);
-                this.levelList.Add(sl[3]);
+                String[] amountInfo = amounts[i].Split('\t');
+                this.payAmountComboBox.Items.Add(amountInfo[0] + amountInfo[6]);
+                this.levelList.Add(amountInfo[3]);
             }
 
              
