@@ -1,8 +1,8 @@
 /*
  * Runs the sign-in window. On first show it fills in the saved account and password, makes sure a
  * device id exists, and loads a captcha image on a worker thread using the current account text.
- * Signing in checks input lengths and sends account, password and captcha through app.signIn. On
- * success it stores the reply and credentials on app and in local storage, checks two version
+ * Signing in checks input lengths and sends account, password and captcha through ClientState.signIn. On
+ * success it stores the reply and credentials on ClientState and in local storage, checks two version
  * numbers, then hides itself and opens MainForm modally. Any server call that returns null, and
  * any captcha failure, reveals autoNetworkLabel; clicking it opens AutoNetworkForm and reveals
  * finalSolutionLabel in turn.
@@ -50,7 +50,7 @@ namespace cyberel
 
         public SignInForm()
         {
-            app.selectLocalDataSysFlag();
+            ClientState.selectLocalDataSysFlag();
             InitializeComponent();
             // Turning off the cross-thread check lets code on worker threads, such as the captcha
             // task reading phoneNoTextBox.Text, touch controls without an exception; the UI
@@ -63,7 +63,7 @@ namespace cyberel
         }
 
         /// <summary>
-        /// Asks the server with the key "signOut" and app.acct before opening the sign-up dialog;
+        /// Asks the server with the key "signOut" and ClientState.acct before opening the sign-up dialog;
         /// the call runs on the UI thread, so the window waits for the reply.
         /// </summary>
         private void signUpButton_Click(object sender, EventArgs e)
@@ -71,7 +71,7 @@ namespace cyberel
             this.signUpButton.Text = "正在跳转...";
             this.signUpButton.Enabled = false;
 
-            string req = app.getStringData("signOut", app.acct);
+            string req = ClientState.getStringData("signOut", ClientState.acct);
 
             // The button is restored before the reply is checked, so it is re-enabled on both the
             // failure path and the success path.
@@ -118,12 +118,12 @@ namespace cyberel
             }
 
             // Lowercasing happens after the length check and before the call, so "AbC" is sent,
-            // kept in app.acct and saved as "abc".
+            // kept in ClientState.acct and saved as "abc".
             acct = acct.ToLower();
             this.signInButton.Text = "登录中...";
             this.signInButton.Enabled = false;
 
-            string req = await Task.Run(() => app.signIn(acct, password, captcha));
+            string req = await Task.Run(() => ClientState.signIn(acct, password, captcha));
 
             // Restoring the button before any result check keeps it usable on every return path
             // below.
@@ -142,41 +142,41 @@ namespace cyberel
                 return;
             }
 
-            // app.error decides whether the reply is an error text; if so it is shown to the user
+            // ClientState.error decides whether the reply is an error text; if so it is shown to the user
             // verbatim and nothing is stored.
-            if (app.error(req))
+            if (ClientState.error(req))
             {
                 MessageBox.Show(req);
                 return;
             }
 
             // The successful reply is split on '\n' and the pieces are handed to
-            // app.refreshAcctData; the version fields read below are used only after this call.
-            app.refreshAcctData(req.Split(new char[] { '\n' }));
-            app.acct = acct;
-            app.password = password;
-            app.saveAcct(acct);
-            app.savePassword(password);
+            // ClientState.refreshAcctData; the version fields read below are used only after this call.
+            ClientState.refreshAcctData(req.Split(new char[] { '\n' }));
+            ClientState.acct = acct;
+            ClientState.password = password;
+            ClientState.saveAcct(acct);
+            ClientState.savePassword(password);
 
-            app.loginCaptcha = captcha;
+            ClientState.loginCaptcha = captcha;
 
             // int.Parse throws on a non-numeric value. Example: lastAvaVer "501" gives 501 > 500,
             // so the website is opened and the method returns before MainForm; "500" is not
             // greater and falls through.
-            if (int.Parse(app.lastAvaVer) > int.Parse("500"))
+            if (int.Parse(ClientState.lastAvaVer) > int.Parse("500"))
             {
-                MessageBox.Show("当前版本过低，已经不可用，即将打开官网【" + app.officialWebsite + "】下载新版本。");
-                app.openUrl(app.officialWebsite);
+                MessageBox.Show("当前版本过低，已经不可用，即将打开官网【" + ClientState.officialWebsite + "】下载新版本。");
+                ClientState.openUrl(ClientState.officialWebsite);
                 return;
             }
             // Same comparison for lastVer. Only a Yes answer opens the website and closes the
             // window; a No answer continues to the main window.
-            if (int.Parse(app.lastVer) > int.Parse("500"))
+            if (int.Parse(ClientState.lastVer) > int.Parse("500"))
             {
-                DialogResult dr = MessageBox.Show("发现新版本，去官网【" + app.officialWebsite + "】下载最新版本吗？", "下载新版本？", MessageBoxButtons.YesNo);
+                DialogResult dr = MessageBox.Show("发现新版本，去官网【" + ClientState.officialWebsite + "】下载最新版本吗？", "下载新版本？", MessageBoxButtons.YesNo);
                 if (dr == DialogResult.Yes)
                 {
-                    app.openUrl(app.officialWebsite);
+                    ClientState.openUrl(ClientState.officialWebsite);
                     this.Close();
                     return;
                 }
@@ -193,22 +193,22 @@ namespace cyberel
         /// </summary>
         private void onFormShown(object sender, EventArgs e)
         {
-            this.phoneNoTextBox.Text = app.getAcct();
-            this.passwordTextBox.Text = app.getPassword();
+            this.phoneNoTextBox.Text = ClientState.getAcct();
+            this.passwordTextBox.Text = ClientState.getPassword();
 
             // set device id
-            if (app.isEmpty(app.getDeviceId()))
+            if (ClientState.isEmpty(ClientState.getDeviceId()))
             {
                 // Guid format "N" gives 32 hex digits with no hyphens. A new id is written only
                 // when the stored one is empty, so an existing id is kept across runs.
-                app.saveDeviceId(Guid.NewGuid().ToString("N"));
+                ClientState.saveDeviceId(Guid.NewGuid().ToString("N"));
             }
             // The id is read back from storage rather than taken from the new Guid; if that read
             // still yields an empty value, the fixed text "ERR_DEVICEID" is used instead.
-            app.deviceId = app.getDeviceId();
-            if (app.isEmpty(app.deviceId))
+            ClientState.deviceId = ClientState.getDeviceId();
+            if (ClientState.isEmpty(ClientState.deviceId))
             {
-                app.deviceId = "ERR_DEVICEID";
+                ClientState.deviceId = "ERR_DEVICEID";
             }
 
             // Must come after the account box is filled, because the captcha request sends
@@ -234,7 +234,7 @@ namespace cyberel
                 try
                 {
                     string acct = this.phoneNoTextBox.Text;
-                    string req = app.getStringData("captcha", acct);
+                    string req = ClientState.getStringData("captcha", acct);
                     this.Invoke(new MethodInvoker(() =>
                     {
                         this.loginCaptchaPictureBox.Cursor = Cursors.Default;

@@ -11,7 +11,7 @@ namespace cyberel
             InitializeComponent();
 
             Control.CheckForIllegalCrossThreadCalls = false;
-            app.initInfos();
+            ClientState.initInfos();
         }
 
         private void webSiteButton_Click(object sender, EventArgs e)
@@ -40,7 +40,7 @@ namespace cyberel
             this.signInButton.Text = "登录中...";
             this.signInButton.Enabled = false;
 
-            String backValue = await Task.Run(() => app.signIn(acct, password));
+            String backValue = await Task.Run(() => ClientState.signIn(acct, password));
             this.signInButton.Enabled = true;
             this.signInButton.Text = "登录";
             if (backValue.Length < 1)
@@ -57,27 +57,27 @@ namespace cyberel
             }
 
             String[] values = backValue.Split('\n');
-            app.refreshAcctData(values);
+            ClientState.refreshAcctData(values);
 
-            app.acct = acct;
-            app.password = password;
+            ClientState.acct = acct;
+            ClientState.password = password;
 
-            app.saveAcct(acct);
-            app.savePassword(password);
-            if (int.Parse(app.lastAvaVer) > int.Parse("381"))
+            ClientState.saveAcct(acct);
+            ClientState.savePassword(password);
+            if (int.Parse(ClientState.lastAvaVer) > int.Parse(ClientState.ver))
             {
-                MessageBox.Show("当前版本过低，已经不可用，即将打开官网【" + app.officialWebsite + "】下载新版本。");
-                app.openUrl(app.officialWebsite);
+                MessageBox.Show("当前版本过低，已经不可用，即将打开官网【" + ClientState.officialWebsite + "】下载新版本。");
+                ClientState.openUrl(ClientState.officialWebsite);
                 return;
             }
             
-            if (int.Parse(app.lastVer) > int.Parse("381"))
+            if (int.Parse(ClientState.lastVer) > int.Parse(ClientState.ver))
             {
                  
-                if (MessageBox.Show("发现新版本，去官网【" + app.officialWebsite + "】下载最新版本吗？", "下载新版本？", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                if (MessageBox.Show("发现新版本，去官网【" + ClientState.officialWebsite + "】下载最新版本吗？", "下载新版本？", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
 
-                    app.openUrl(app.officialWebsite);
+                    ClientState.openUrl(ClientState.officialWebsite);
                     this.Close();
                     return;
                 }
@@ -95,17 +95,17 @@ namespace cyberel
 
         private void onFormShown(object sender, EventArgs e)
         {
-            this.phoneNoTextBox.Text = app.getAcct();
-            this.passwordTextBox.Text = app.getPassword();
+            this.phoneNoTextBox.Text = ClientState.getAcct();
+            this.passwordTextBox.Text = ClientState.getPassword();
 
-            if(app.isEmpty(app.getDeviceId()))
+            if(ClientState.isEmpty(ClientState.getDeviceId()))
             {
-                app.saveDeviceId(System.Guid.NewGuid().ToString("N"));
+                ClientState.saveDeviceId(System.Guid.NewGuid().ToString("N"));
             }
-            app.deviceId = app.getDeviceId();
-            if (app.isEmpty(app.deviceId))
+            ClientState.deviceId = ClientState.getDeviceId();
+            if (ClientState.isEmpty(ClientState.deviceId))
             {
-                app.deviceId = "ERR_DEVICEID";
+                ClientState.deviceId = "ERR_DEVICEID";
             }
         }
 
