@@ -4,7 +4,7 @@ using Xunit;
 
 namespace cyberel.Tests
 {
-    /// <summary>The rules under the jobs: the sign-in reply's fields, the hosts a request goes to, the backup domains.</summary>
+    /// <summary>The rules the windows rest on: the sign-in reply's fields, the hosts a request goes to, the backup domains.</summary>
     public class ClientStateTests : AppTest
     {
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace cyberel.Tests
 {
-    /// <summary>Jobs 7-17: the main window and the windows it opens.</summary>
+    /// <summary>The main window and the windows it opens.</summary>
     public class MainFormTests : AppTest
     {
         /// <summary>The project as the project window leaves it: its id and price, and the name searched for.</summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace cyberel.Tests
 {
-    /// <summary>Jobs 1-6: the sign-in window.</summary>
+    /// <summary>The sign-in window.</summary>
     public class SignInTests : AppTest
     {
         /// <summary>The sign-in window of a new account, its captcha loaded and typed in.</summary>
