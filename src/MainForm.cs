@@ -220,12 +220,12 @@ namespace cyberel
                 {
                     this.copyPhoneNoButton.Text = "复制";
                     ClientState.setPhoneNo = "";
-                    this.getNewPhoneNoButton_Click();
+                    this.getNewPhoneNo();
                 }
             }
         }
 
-        private void getNewPhoneNoButton_Click()
+        private void getNewPhoneNo()
         {
             setContactPhone();
             Task.Run(() =>
@@ -254,7 +254,7 @@ namespace cyberel
                     if (!this.errorOrNullMsg(ClientState.signIn(ClientState.acct, ClientState.password)))
                     {
                         this.lastClickTime = 0.0;
-                        this.getNewPhoneNoButton_Click();
+                        this.getNewPhoneNo();
                     }
                 }
                 else if (str.Length <= 16)
@@ -1217,7 +1217,7 @@ namespace cyberel
                     if (ClientState.setPhoneNo != "")
                     {
                         this.newPhoneNoTextBox.Text = ClientState.setPhoneNo;
-                        this.getNewPhoneNoButton_Click();
+                        this.getNewPhoneNo();
                     }
                 }
             }
