@@ -34,8 +34,7 @@ namespace cyberel
 
         private void apiButton_Click(object sender, EventArgs e)
         {
-            String url = "api.html";
-            ClientState.openUrl(ClientState.officialWebsite + url);
+            ClientState.openUrl(ClientState.officialWebsite + "api.html");
         }
 
         private void blockButton_Click(object sender, EventArgs e)

@@ -173,8 +173,7 @@ namespace cyberel
             // window; a No answer continues to the main window.
             if (int.Parse(ClientState.lastVer) > int.Parse("500"))
             {
-                DialogResult dr = MessageBox.Show("发现新版本，去官网【" + ClientState.officialWebsite + "】下载最新版本吗？", "下载新版本？", MessageBoxButtons.YesNo);
-                if (dr == DialogResult.Yes)
+                if (MessageBox.Show("发现新版本，去官网【" + ClientState.officialWebsite + "】下载最新版本吗？", "下载新版本？", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     ClientState.openUrl(ClientState.officialWebsite);
                     this.Close();

@@ -21,8 +21,7 @@ namespace cyberel
 
         private void signUpButton_Click(object sender, EventArgs e)
         {
-            SignUpForm signUpForm = new SignUpForm();
-            signUpForm.ShowDialog();
+            new SignUpForm().ShowDialog();
 
         }
 
@@ -56,8 +55,7 @@ namespace cyberel
                 return;
             }
 
-            String[] values = backValue.Split('\n');
-            ClientState.refreshAcctData(values);
+            ClientState.refreshAcctData(backValue.Split('\n'));
 
             ClientState.acct = acct;
             ClientState.password = password;
@@ -87,8 +85,7 @@ namespace cyberel
 
             this.Hide();
 
-            MainForm mainForm = new MainForm();
-            mainForm.ShowDialog();
+            new MainForm().ShowDialog();
 
 
         }
